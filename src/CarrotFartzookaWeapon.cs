@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class CarrotFartzookaWeapon : Weapon
+{
+
+	/// <summary>
+	/// A single-shot weapon built on the base Fire.
+	/// </summary>
+	public CarrotFartzookaWeapon()
+	{
+	}
+
+	static WeaponData _data = null;
+	public void Awake()
+	{
+		if (_data == null)
+			_data = new WeaponData (dataXML);
+		CurrentAmmo = StartingAmmo ();
+	}
+
+	public void ReloadWeaponXML()
+	{
+		Debug.Log("ReloadWeaponXML: " + this.name);
+		_data = null;
+		Awake();
+	}
+
+	public override WeaponData GetData ()
+	{
+		return _data;
+	}
+
+	public override Projectile Fire (Vector3 p_touchPosition, float p_power, Vector3 p_offset, bool p_isPartner = false)
+	{
+		Projectile proj = base.Fire (p_touchPosition, p_power, p_offset, p_isPartner);
+			
+		// Only a non-null projectile gets the fire sound and hit sound. A null result plays
+		// NO_AMMO.
+		if (proj != null) {
+			AudioManager.PlaySound (Constants.Audio.SFX.Weapons.CARROT_FARTZOOKA_FIRE);
+			proj.HitSFX = Constants.Audio.SFX.Weapons.CARROT_FARTZOOKA_HIT;
+		} else {
+			AudioManager.PlaySound (Constants.Audio.SFX.Weapons.NO_AMMO);
+		}
+			
+		return proj;
+	}
+}

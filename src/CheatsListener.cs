@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members, so attaching it does nothing.
+/// </summary>
+public class CheatsListener : MonoBehaviour 
+{
+    
+}
