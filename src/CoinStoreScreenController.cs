@@ -91,7 +91,7 @@ public class CoinStoreScreenController : MonoBehaviour
         }
         else
         {
-            if(LevelManager.Skin == Enums.GameSkin.DEFAULT && GameManager.IsDayTime)
+            if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
             {
                 SharedUIManager.ShowClouds(Constants.Sprites.Game.SUNNY_SMILES_DAY_CLOUDS_TINT, false);
                 SharedUIManager.ShowSky(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);

@@ -45,7 +45,7 @@ public abstract class Enemy : MonoBehaviour
 		transform.SetParentAndReset(GameManager.EnemyContainer);
         // Enemies enter from the side opposite the defending camp; the start sign flips with the
         // camp.
-        transform.localPosition = new Vector3((GameManager.EnemySpawnStartX * (LevelManager.DefendingCamp == Enums.Camp.SMILE_FORCE ? 1 : -1)), 0f, 0f);
+        transform.localPosition = new Vector3((GameManager.EnemySpawnStartX * (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM ? 1 : -1)), 0f, 0f);
         UISpriteData sprite = this.sprite.GetAtlasSprite();
         float halfSpriteWidth = sprite == null ? 0 : sprite.width * 0.5f;
         float halfSpriteHeight = sprite == null ? 0 : sprite.height * 0.5f;
@@ -225,7 +225,7 @@ public abstract class Enemy : MonoBehaviour
 
         // While the opposing camp's powerup is active, spawning is held, and the time held is
         // counted.
-        while ((GameManager.ArmandPowerup.activeSelf && LevelManager.DefendingCamp == Enums.Camp.SMILE_FORCE) || (GameManager.HypnoTeddyPowerup.activeSelf && LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES))
+        while ((GameManager.ArmandPowerup.activeSelf && LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) || (GameManager.HypnoTeddyPowerup.activeSelf && LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES))
         {
             _spawnFrozenCounter += Time.deltaTime;
             yield return null;

@@ -80,7 +80,7 @@ public class GameOverScreenController : MonoBehaviour
             dotdObjSkins[figureIndex].SetActive(false);
         }
 
-        if(LevelManager.Skin == Enums.GameSkin.DEFAULT)
+        if(LevelManager.Skin == Enums.GameSkin.Default)
         {
             for(int figureIndex = 0; figureIndex < defaultObjSkins.Length; ++figureIndex)
             {

@@ -79,7 +79,7 @@ public class GameScreenController : MonoBehaviour
         {
             // if we're playing the light color, use those tints for our quagmire figures
             // note that the colors will remain the same for day of the dread battlegrounds
-            if (LevelManager.Skin == Enums.GameSkin.DEFAULT && GameManager.IsDayTime)
+            if (LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
             {
                 GameManager.CampFlagPoleSprite.color = Constants.Sprites.Game.LAKEBOTTOM_DAY_TINT;
                 GameManager.CampDoorSprite.color = Constants.Sprites.Game.LAKEBOTTOM_DAY_TINT;
@@ -110,7 +110,7 @@ public class GameScreenController : MonoBehaviour
         {
             // if we're playing the light color, use those tints for our quagmire figures
             // note that the colors will remain the same for day of the dread battlegrounds
-            if (LevelManager.Skin == Enums.GameSkin.DEFAULT && GameManager.IsDayTime)
+            if (LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
             {
                 GameManager.CampFlagPoleSprite.color = Constants.Sprites.Game.SUNNY_SMILES_DAY_TINT;
                 GameManager.CampDoorSprite.color = Constants.Sprites.Game.SUNNY_SMILES_DAY_TINT;
@@ -171,7 +171,7 @@ public class GameScreenController : MonoBehaviour
         }
         else
         {
-            if(LevelManager.Skin == Enums.GameSkin.DEFAULT && GameManager.IsDayTime)
+            if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
             {
                 SharedUIManager.ShowClouds(Constants.Sprites.Game.SUNNY_SMILES_DAY_CLOUDS_TINT, false);
                 SharedUIManager.ShowSky(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);

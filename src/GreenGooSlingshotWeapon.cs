@@ -45,7 +45,7 @@ public class GreenGooSlingshotWeapon : Weapon
 		// level's threshold, so UPGRADE_2 with middling power fires the three-shot spread.
 		if (p_power > Constants.Weapon.UPGRADE_2_MINIMUM_POWER)
 		{
-			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE_MODEL)
+			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE)
 			{
 				var basicProjectile = base.Fire(p_touchPosition, p_power, p_offset);
 				if (basicProjectile != null)
@@ -93,7 +93,7 @@ public class GreenGooSlingshotWeapon : Weapon
 		}
 		else if (p_power > Constants.Weapon.UPGRADE_1_MINIMUM_POWER)
 		{
-			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE_MODEL)
+			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE)
 			{
 				var basicProjectile = base.Fire(p_touchPosition, p_power, p_offset);
 				if (basicProjectile != null)

@@ -121,13 +121,13 @@ public class HelpScreenController : MonoBehaviour
 				panel.alpha = 1.0f;
 			}
 			
-			if(LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM)
+			if(LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM)
 			{
 				SharedUIManager.ShowBackground(Constants.Sprites.Game.LAKEBOTTOM_GAME_BACKGROUND);
 			}
 			else
 			{
-				if(LevelManager.Skin == Enums.GameSkin.SUNNYSMILE && GameManager.IsDayTime)
+				if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
 				{
 					SharedUIManager.ShowSky(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);
 					SharedUIManager.ShowBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_BACKGROUND);

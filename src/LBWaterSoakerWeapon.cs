@@ -53,7 +53,7 @@ public class LBWaterSoakerWeapon : Weapon
 
 
 		if (p_power > Constants.Weapon.UPGRADE_2_MINIMUM_POWER) {
-			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.NONE) {
+			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 				
 				Projectile proj;
@@ -105,7 +105,7 @@ public class LBWaterSoakerWeapon : Weapon
 			}
 		}
 		else if(p_power > Constants.Weapon.UPGRADE_1_MINIMUM_POWER) {
-			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.NONE) {
+			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 				
 				Projectile proj;

@@ -5,6 +5,8 @@ public class Level : MonoBehaviour
 	public TextAsset dataXML;
     private LevelData _data = null;
 
+    public LevelData Data { get { return _data; } }
+
     private void Awake()
     {
         if (_data == null)

@@ -81,7 +81,7 @@ public class LevelCompleteScreenController : MonoBehaviour
 		
 		Vector3 bcCenter = bc.center;		
 		
-		if (LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) {
+		if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 			SharedUIManager.ShowBackground(Constants.Sprites.Game.LAKEBOTTOM_GAME_BACKGROUND);
 			NGUITools.SetActive(lakebottomObjects, true);
 			NGUITools.SetActive(sunnySmilesObjects, false);
@@ -95,7 +95,7 @@ public class LevelCompleteScreenController : MonoBehaviour
 			_homeBtnSprite.UpdateAnchors();			
 			
 		} else {
-			if(LevelManager.Skin == Enums.GameSkin.SUNNYSMILE && GameManager.IsDayTime)
+			if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
 			{
 				SharedUIManager.ShowSky(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);
 				SharedUIManager.ShowBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_BACKGROUND);
@@ -125,7 +125,7 @@ public class LevelCompleteScreenController : MonoBehaviour
 		_gameOver = false;
 		// Once the next level number equals the camp's level count, the camp is reset and Continue
 		// leads to the game-finished screen instead of the store.
-		if (GameManager.CurrentLevel == ((LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) ? GameManager.CampLakebottomLevelCount : GameManager.CampSunnySmilesLevelCount)) {
+		if (GameManager.CurrentLevel == ((LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) ? GameManager.CampLakebottomLevelCount : GameManager.CampSunnySmilesLevelCount)) {
 			SharedUIManager.HideMedalCount();
 			GameManager.ResetCurrentCamp ();
 			_gameOver = true;
@@ -156,7 +156,7 @@ public class LevelCompleteScreenController : MonoBehaviour
 			dotdObjSkins[i].SetActive(false);		
 		}
 		
-		if(LevelManager.Skin == Enums.GameSkin.SUNNYSMILE)
+		if(LevelManager.Skin == Enums.GameSkin.Default)
 		{
 			for (int i = 0; i < defaultObjSkins.Length; i++)
 			{
@@ -173,7 +173,7 @@ public class LevelCompleteScreenController : MonoBehaviour
 				dotdObjSkins[i].SetActive(true);
 			}
 			
-			if (LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) {
+			if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 				decoration.textureName = "plate_levelwin_lights_lb";
 				decoration.transform.localPosition = new Vector3(-1.0f, -66.0f, 0.0f);
 			}

@@ -81,7 +81,7 @@ public class LevelFailedScreenController : MonoBehaviour {
 		
 		// The scenery here is set per camp and skin, with the sky, clouds and cloud movement
 		// chosen for each combination.
-		if (LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) {
+		if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 			NGUITools.SetActive(lakebottomObjects, true);
 			NGUITools.SetActive(sunnySmilesObjects, false);
 			
@@ -159,7 +159,7 @@ public class LevelFailedScreenController : MonoBehaviour {
 			dotdObjSkins[i].SetActive(false);		
 		}
 		
-		if(LevelManager.Skin == Enums.GameSkin.SUNNYSMILE)
+		if(LevelManager.Skin == Enums.GameSkin.Default)
 		{
 			for (int i = 0; i < defaultObjSkins.Length; i++)
 			{
@@ -170,7 +170,7 @@ public class LevelFailedScreenController : MonoBehaviour {
 			decoration.CleanTexture();
 			decoration.gameObject.SetActive(false);
 			
-			if (LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) {
+			if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 				headerSprite.spriteName = "hdr_levellose_lkbtm";
 			}
 			else
@@ -185,7 +185,7 @@ public class LevelFailedScreenController : MonoBehaviour {
 				dotdObjSkins[i].SetActive(true);
 			}
 			
-			if (LevelManager.DefendingCamp == Enums.CampType.LAKEBOTTOM) {
+			if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 				headerSprite.spriteName = "hdr_levellose_lkbtm";
 				decoration.textureName = "plate_levellose_lights_ss";
 			}

@@ -48,7 +48,7 @@ public class LevelOverScreenController : MonoBehaviour
 			levelFailedObjects.gameObject.SetActive(false);	
 			gameCompleteObjects.gameObject.SetActive(false);
 		}
-		else if(GameManager.LevelStatus == Enums.LevelStatus.INCOMPLETE)
+		else if(GameManager.LevelStatus == Enums.LevelStatus.FAILED)
 		{
 			GoogleAnalytics.TrackEvent("Gameover Screen", LevelManager.Skin.ToString(), LevelManager.DefendingCamp.ToString(), GameManager.CurrentLevel);
 			levelCompleteObjects.gameObject.SetActive(false);	

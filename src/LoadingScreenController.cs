@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Enums = Constants.Enums;
 
 /// <summary>
 /// Loading screen shown between main menu, level, shop and coin shop; static whatToLoad must be set
@@ -96,7 +95,7 @@ public class LoadingScreenController: MonoBehaviour
 	    }
 		
 		LevelManager.CheckSkinChanged();
-		if(LevelManager.Skin == Enums.GameSkin.Gretchen)
+		if(LevelManager.Skin == Enums.GameSkin.Default)
 		{
 			loadingLabel.color = new Color(0.41568628f,0.29803923f,0.20392157f);
 		}
@@ -342,7 +341,7 @@ public class LoadingScreenController: MonoBehaviour
 			}
 			// The day background and sky are used only for the Gretchen skin in daytime; every
 			// other combination gets the night set.
-			if(LevelManager.Skin == Enums.GameSkin.Gretchen && GameManager.IsDayTime)
+			if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
 			{
 				SharedUIManager.PreLoadBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_BACKGROUND);
 				SharedUIManager.PreLoadBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);
@@ -440,7 +439,7 @@ public class LoadingScreenController: MonoBehaviour
 		}
 		else if(LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES)
 		{
-			if(LevelManager.Skin == Enums.GameSkin.Gretchen && GameManager.IsDayTime)
+			if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
 			{
 				SharedUIManager.PreLoadBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_BACKGROUND);
 				SharedUIManager.PreLoadBackground(Constants.Sprites.Game.SUNNY_SMILES_GAME_DAY_SKY);

@@ -50,7 +50,7 @@ public class MarshmallowSlingshotWeapon : Weapon
 		Vector3 side2 = p_touchPosition - (Vector3.Cross (forwardVector, Vector3.forward)).normalized;
 
 		if (p_power > Constants.Weapon.UPGRADE_2_MINIMUM_POWER) {
-			if (UpgradeLevel () == Enums.WeaponUpgradeLevel.NONE) {
+			if (UpgradeLevel () == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 				
 				Projectile proj = base.Fire (p_touchPosition, p_power, p_offset, false);
@@ -89,7 +89,7 @@ public class MarshmallowSlingshotWeapon : Weapon
 				}
 			}
 		} else if (p_power > Constants.Weapon.UPGRADE_1_MINIMUM_POWER) {
-			if (UpgradeLevel () == Enums.WeaponUpgradeLevel.NONE) {
+			if (UpgradeLevel () == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 				
 				Projectile proj = base.Fire (p_touchPosition, p_power, p_offset, false);

@@ -37,7 +37,7 @@ public class SSWaterSoakerWeapon : Weapon
 
 		if (p_power > Constants.Weapon.UPGRADE_2_MINIMUM_POWER)
 		{
-			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE_MODEL)
+			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE)
 			{
 				Projectile projectile;
 				// Picks the left or right side at random, then moves a random distance toward that
@@ -106,7 +106,7 @@ public class SSWaterSoakerWeapon : Weapon
 		}
 		else if (p_power > Constants.Weapon.UPGRADE_1_MINIMUM_POWER)
 		{
-			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE_MODEL)
+			if (UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE)
 			{
 				Projectile projectile;
 				if (NGUITools.RandomRange(0, 1) == 0)

@@ -54,7 +54,7 @@ public class W2_WereWaterWeapon : Weapon {
 		Vector3 side2 = p_touchPosition - (Vector3.Cross(forwardVector, Vector3.forward)).normalized;
 
 		if (p_power > Constants.Weapon.UPGRADE_2_MINIMUM_POWER) {
-			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.NONE) {
+			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 
 				Projectile proj;
@@ -108,7 +108,7 @@ public class W2_WereWaterWeapon : Weapon {
 			}
 		}
 		else if(p_power > Constants.Weapon.UPGRADE_1_MINIMUM_POWER) {
-			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.NONE) {
+			if(UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE) {
 				// NO UPGRADES
 
 				Projectile proj;

@@ -144,7 +144,7 @@ public abstract class Weapon : MonoBehaviour
         newProjectile.transform.SetLocalZ(0f);
 
         // Flips if attacking from the left
-        if (LevelManager.DefendingCamp == Enums.Camp.RED_SPORTS_CAMP)
+        if (LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES)
         {
             // Mirroring X flips the art, so 180 degrees is added to keep the nose along the flight
             // direction.

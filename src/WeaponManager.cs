@@ -165,7 +165,7 @@ public class WeaponManager : MonoBehaviour
     public static void UpdateWeaponWhenSwitchSide()
     {
         Instance.RemoveWeapons();
-        if (LevelManager.Skin == Skin.DEFAULT)
+        if (LevelManager.Skin == Enums.GameSkin.Default)
         {
             Instance.InitWeaponsBySide(Instance.weaponSkinPrefab.defaultSkin.lakeBottom);
             Instance.InitWeaponsBySide(Instance.weaponSkinPrefab.defaultSkin.sunnySmile);
@@ -337,7 +337,7 @@ public class WeaponManager : MonoBehaviour
         ActiveWeapon = Instance._weaponCollection[(int)p_weapon].Value;
         ActiveWeaponType = p_weapon;
         
-        if (LevelManager.Skin == Skin.DEFAULT)
+        if (LevelManager.Skin == Enums.GameSkin.Default)
         {
             if ((int)(ActiveWeapon.UpgradeLevel()) == 0)
             {

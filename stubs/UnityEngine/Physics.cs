@@ -1,0 +1,290 @@
+// Stands in for the Unity engine (UnityEngine): a plain physics of rigidbodies and box colliders.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public float mass = 1f;
+        public float drag;
+        public bool useGravity = true;
+        public bool isKinematic;
+        [NonSerialized] internal Vector3 _pending;
+
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+
+        /// <summary>The change of velocity is applied at the next physics step; Force and Acceleration act for one fixed step, as Unity's.</summary>
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            switch (mode)
+            {
+                case ForceMode.Force: _pending += force * (Time.fixedDeltaTime / mass); break;
+                case ForceMode.Acceleration: _pending += force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: _pending += force / mass; break;
+                default: _pending += force; break;
+            }
+        }
+        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
+
+        /// <summary>Pushes away from the explosion (lowered by upwardsModifier), fading to 0 at radius (radius 0: full force everywhere).</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        {
+            Vector3 l_from = explosionPosition - new Vector3(0, upwardsModifier, 0);
+            Vector3 l_away = position - l_from;
+            float l_distance = l_away.magnitude;
+            if (explosionRadius > 0 && l_distance > explosionRadius) return;
+            float l_scale = explosionRadius > 0 ? 1f - l_distance / explosionRadius : 1f;
+            AddForce((l_distance > 0 ? l_away / l_distance : Vector3.up) * explosionForce * l_scale, mode);
+        }
+
+        internal void Move(float p_deltaTime)
+        {
+            if (isKinematic) { _pending = Vector3.zero; return; }
+            velocity += _pending;
+            _pending = Vector3.zero;
+            if (useGravity) velocity += Physics.gravity * p_deltaTime;
+            if (drag > 0) velocity *= Math.Max(0f, 1f - drag * p_deltaTime);
+            position += velocity * p_deltaTime;
+        }
+    }
+
+    public class Collider : Component
+    {
+        internal bool _enabled = true;
+        public bool enabled { get { return _enabled; } set { _enabled = value; } }
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        /// <summary>The world box this collider takes.</summary>
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+
+        /// <summary>The axis-aligned world box round the transformed corners of the local box.</summary>
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 l_min = Vector3.one * float.MaxValue, l_max = Vector3.one * float.MinValue;
+                for (int l_i = 0; l_i < 8; l_i++)
+                {
+                    Vector3 l_corner = center + Vector3.Scale(size * 0.5f, new Vector3((l_i & 1) == 0 ? -1 : 1, (l_i & 2) == 0 ? -1 : 1, (l_i & 4) == 0 ? -1 : 1));
+                    Vector3 l_world = transform.TransformPoint(l_corner);
+                    l_min = Vector3.Min(l_min, l_world);
+                    l_max = Vector3.Max(l_max, l_world);
+                }
+                return new Bounds((l_min + l_max) * 0.5f, l_max - l_min);
+            }
+        }
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public Collider thisCollider { get; internal set; }
+        public Collider otherCollider { get; internal set; }
+    }
+
+    /// <summary>What a script's OnCollisionEnter is told of the other side.</summary>
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public Rigidbody rigidbody { get; internal set; }
+        public ContactPoint[] contacts { get; internal set; }
+        public Vector3 relativeVelocity { get; internal set; }
+        public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+        public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public float distance { get; internal set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+    }
+
+    public struct LayerMask
+    {
+        static readonly List<string> s_names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        public int value;
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
+
+        /// <summary>The built-in layers, then the project's own layers (8 up) in the order the code names them.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            int l_layer = s_names.IndexOf(layerName);
+            if (l_layer < 0 && !string.IsNullOrEmpty(layerName) && s_names.Count < 32) { s_names.Add(layerName); l_layer = s_names.Count - 1; }
+            return l_layer;
+        }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Count ? s_names[layer] : ""; }
+        public static int GetMask(params string[] layerNames)
+        {
+            int l_mask = 0;
+            foreach (string l_name in layerNames) { int l_layer = NameToLayer(l_name); if (l_layer >= 0) l_mask |= 1 << l_layer; }
+            return l_mask;
+        }
+    }
+
+    public static class Physics
+    {
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly bool[,] s_ignoreLayers = new bool[32, 32];
+        static readonly HashSet<KeyValuePair<Collider, Collider>> s_ignorePairs = new HashSet<KeyValuePair<Collider, Collider>>();
+        static HashSet<KeyValuePair<Collider, Collider>> s_contacts = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        static KeyValuePair<Collider, Collider> Pair(Collider a, Collider b)
+        {
+            return a.GetInstanceID() < b.GetInstanceID() ? new KeyValuePair<Collider, Collider>(a, b) : new KeyValuePair<Collider, Collider>(b, a);
+        }
+
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
+        {
+            if (ignore) s_ignorePairs.Add(Pair(collider1, collider2)); else s_ignorePairs.Remove(Pair(collider1, collider2));
+        }
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentException("layer numbers must be between 0 and 31");
+            s_ignoreLayers[layer1, layer2] = s_ignoreLayers[layer2, layer1] = ignore;
+        }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignoreLayers[layer1, layer2]; }
+
+        internal static void Reset()
+        {
+            Array.Clear(s_ignoreLayers, 0, s_ignoreLayers.Length);
+            s_ignorePairs.Clear();
+            s_contacts.Clear();
+        }
+
+        static bool Live(Collider p_c) { return !p_c._destroyed && p_c._enabled && p_c.gameObject.activeInHierarchy; }
+
+        /// <summary>
+        /// Bodies move; boxes that start to overlap raise OnTriggerEnter(Collider) (a trigger and some rigidbody) or
+        /// OnCollisionEnter(Collision) (a non-kinematic rigidbody) on the scripts of both sides, once per contact.
+        /// </summary>
+        internal static void Step(float p_deltaTime)
+        {
+            foreach (Rigidbody l_body in Engine.s_bodies.ToArray())
+                if (!l_body._destroyed && l_body.gameObject.activeInHierarchy) l_body.Move(p_deltaTime);
+
+            List<Collider> l_live = Engine.s_colliders.FindAll(Live);
+            Rigidbody[] l_rbs = l_live.ConvertAll(c => c.attachedRigidbody).ToArray();
+            Bounds[] l_bounds = l_live.ConvertAll(c => c.bounds).ToArray();
+            HashSet<KeyValuePair<Collider, Collider>> l_now = new HashSet<KeyValuePair<Collider, Collider>>();
+            List<KeyValuePair<int, int>> l_started = new List<KeyValuePair<int, int>>();
+            for (int l_i = 0; l_i < l_live.Count; l_i++)
+                for (int l_j = l_i + 1; l_j < l_live.Count; l_j++)
+                {
+                    Collider a = l_live[l_i], b = l_live[l_j];
+                    Rigidbody l_ra = l_rbs[l_i], l_rb = l_rbs[l_j];
+                    if ((l_ra == null && l_rb == null) || l_ra == l_rb) continue;
+                    bool l_trigger = a.isTrigger || b.isTrigger;
+                    if (!l_trigger && (l_ra == null || l_ra.isKinematic) && (l_rb == null || l_rb.isKinematic)) continue;
+                    if (s_ignoreLayers[a.gameObject.layer, b.gameObject.layer] || !l_bounds[l_i].Intersects(l_bounds[l_j])) continue;
+                    KeyValuePair<Collider, Collider> l_pair = Pair(a, b);
+                    if (s_ignorePairs.Contains(l_pair)) continue;
+                    l_now.Add(l_pair);
+                    if (!s_contacts.Contains(l_pair)) l_started.Add(new KeyValuePair<int, int>(l_i, l_j));
+                }
+            HashSet<KeyValuePair<Collider, Collider>> l_before = s_contacts;
+            s_contacts = l_now;
+            foreach (KeyValuePair<int, int> l_p in l_started)
+            {
+                Collider a = l_live[l_p.Key], b = l_live[l_p.Value];
+                if (a.isTrigger || b.isTrigger)
+                {
+                    Raise(a, l_rbs[l_p.Key], "OnTriggerEnter", b);
+                    Raise(b, l_rbs[l_p.Value], "OnTriggerEnter", a);
+                    continue;
+                }
+                Bounds l_ba = l_bounds[l_p.Key], l_bb = l_bounds[l_p.Value];
+                Vector3 l_point = (Vector3.Max(l_ba.min, l_bb.min) + Vector3.Min(l_ba.max, l_bb.max)) * 0.5f;
+                Raise(a, l_rbs[l_p.Key], "OnCollisionEnter", Hit(a, b, l_rbs[l_p.Key], l_rbs[l_p.Value], l_point));
+                Raise(b, l_rbs[l_p.Value], "OnCollisionEnter", Hit(b, a, l_rbs[l_p.Value], l_rbs[l_p.Key], l_point));
+            }
+            foreach (KeyValuePair<Collider, Collider> l_pair in l_before)
+            {
+                if (l_now.Contains(l_pair)) continue;
+                Collider a = l_pair.Key, b = l_pair.Value;
+                if (a.isTrigger || b.isTrigger) { Raise(a, a.attachedRigidbody, "OnTriggerExit", b); Raise(b, b.attachedRigidbody, "OnTriggerExit", a); }
+                else { Raise(a, a.attachedRigidbody, "OnCollisionExit", Hit(a, b, a.attachedRigidbody, b.attachedRigidbody, a.transform.position)); Raise(b, b.attachedRigidbody, "OnCollisionExit", Hit(b, a, b.attachedRigidbody, a.attachedRigidbody, b.transform.position)); }
+            }
+        }
+
+        static Collision Hit(Collider p_self, Collider p_other, Rigidbody p_selfBody, Rigidbody p_otherBody, Vector3 p_point)
+        {
+            Vector3 l_v = (p_otherBody != null ? p_otherBody.velocity : Vector3.zero) - (p_selfBody != null ? p_selfBody.velocity : Vector3.zero);
+            ContactPoint l_contact = new ContactPoint { point = p_point, normal = (p_self.transform.position - p_other.transform.position).normalized, thisCollider = p_self, otherCollider = p_other };
+            return new Collision { collider = p_other, rigidbody = p_otherBody, contacts = new[] { l_contact }, relativeVelocity = l_v };
+        }
+
+        /// <summary>To every script of the collider's object, and of its rigidbody's object when that is another, disabled scripts too.</summary>
+        static void Raise(Collider p_collider, Rigidbody p_body, string p_message, object p_value)
+        {
+            if (p_collider._destroyed) return;
+            GameObject l_go = p_collider.gameObject;
+            foreach (GameObject l_target in new[] { l_go, p_body != null && p_body.gameObject != l_go ? p_body.gameObject : null })
+                if (l_target != null && l_target.activeInHierarchy)
+                    foreach (Component l_c in l_target._components.ToArray())
+                        if (l_c is MonoBehaviour && !l_c._destroyed) Engine.Send((MonoBehaviour)l_c, p_message, p_value);
+        }
+
+        #region Ray casts
+        public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
+        /// <summary>Every live collider whose world box the ray crosses within maxDistance, nearest first.</summary>
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+        {
+            List<RaycastHit> l_hits = new List<RaycastHit>();
+            foreach (Collider l_c in Engine.s_colliders)
+            {
+                float l_distance;
+                if (Live(l_c) && (layerMask & (1 << l_c.gameObject.layer)) != 0 && Enter(ray, l_c.bounds, out l_distance) && l_distance <= maxDistance)
+                    l_hits.Add(new RaycastHit { collider = l_c, distance = l_distance, point = ray.GetPoint(l_distance), normal = -ray.direction });
+            }
+            l_hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return l_hits.ToArray();
+        }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            RaycastHit[] l_hits = RaycastAll(ray, maxDistance, layerMask);
+            hitInfo = l_hits.Length > 0 ? l_hits[0] : default(RaycastHit);
+            return l_hits.Length > 0;
+        }
+
+        /// <summary>Slab test: the distance along the ray where it enters the box (0 when it starts inside).</summary>
+        static bool Enter(Ray p_ray, Bounds p_box, out float p_distance)
+        {
+            float l_near = 0f, l_far = float.PositiveInfinity;
+            float[] l_o = { p_ray.origin.x, p_ray.origin.y, p_ray.origin.z }, l_d = { p_ray.direction.x, p_ray.direction.y, p_ray.direction.z };
+            float[] l_min = { p_box.min.x, p_box.min.y, p_box.min.z }, l_max = { p_box.max.x, p_box.max.y, p_box.max.z };
+            for (int l_i = 0; l_i < 3; l_i++)
+            {
+                if (Math.Abs(l_d[l_i]) < 1e-8f)
+                {
+                    if (l_o[l_i] < l_min[l_i] || l_o[l_i] > l_max[l_i]) { p_distance = 0; return false; }
+                    continue;
+                }
+                float l_t1 = (l_min[l_i] - l_o[l_i]) / l_d[l_i], l_t2 = (l_max[l_i] - l_o[l_i]) / l_d[l_i];
+                l_near = Math.Max(l_near, Math.Min(l_t1, l_t2));
+                l_far = Math.Min(l_far, Math.Max(l_t1, l_t2));
+            }
+            p_distance = l_near;
+            return l_near <= l_far;
+        }
+        #endregion
+    }
+}
