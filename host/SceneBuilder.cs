@@ -64,13 +64,16 @@ public static class SceneBuilder
         Transform l_r = l_root.transform;
         _prefabs = Inactive(Make("prefabs", l_r)).transform;
 
+        // NGUI's UI camera: at the root's origin, clipping from -10 to 10 around the scene's plane.
         Camera l_camera = Make<Camera>("Camera", l_r);
         l_camera.gameObject.tag = "MainCamera";
+        l_camera.nearClipPlane = -10f;
+        l_camera.farClipPlane = 10f;
         l_camera.orthographic = true;
         l_camera.orthographicSize = 1f;
 
         Make<GoogleAnalytics>("GoogleAnalytics", l_r);
-        FillAudio(Make<AudioManager>("AudioManager", l_r));
+        FillAudio(Make<AudioManager>("AudioManager", l_r)); Dump(l_r.Find("AudioManager").GetComponent<AudioManager>());
         GameManager l_gm = Make<GameManager>("GameManager", l_r);
         BuildLevelManager(Make<LevelManager>("LevelManager", l_r));
         WeaponManager l_wm = Make<WeaponManager>("WeaponManager", l_r);
@@ -204,7 +207,7 @@ public static class SceneBuilder
         List<string> l_dotd = AudioNames(typeof(Constants.Audio), new List<string>());
         LevelManager.Skin = l_skin;
 
-        p_audio.sharedClips = new List<AudioClip>();
+        p_audio.sharedClips = new List<AudioClip>(); Console.WriteLine("AUD " + string.Join(",", l_default) + "\nDOTD " + string.Join(",", l_dotd));
         p_audio.defaultClips = new List<AudioClip>();
         p_audio.dayOfTheDreadClips = new List<AudioClip>();
         for (int i = 0; i < l_default.Count; i++)
@@ -246,6 +249,7 @@ public static class SceneBuilder
         }
     }
 
+    static void Dump(AudioManager a) { Console.WriteLine("S " + string.Join(",", a.sharedClips.ConvertAll(c => c.name)) + "\nD " + string.Join(",", a.defaultClips.ConvertAll(c => c.name)) + "\nT " + string.Join(",", a.dayOfTheDreadClips.ConvertAll(c => c.name))); }
     static void BuildLevelManager(LevelManager p_levels)
     {
         p_levels.campLakebottomLevels = Levels(p_levels.transform, "LAKEBOTTOM/Default");
@@ -386,7 +390,11 @@ public static class SceneBuilder
         l_shared.medalCountAnchor = Make<UIWidget>("medalCountAnchor", l_medals);
         l_shared.medalsEndPosition = Make("medalsEndPosition", l_shared.medalCountAnchor.transform).transform;
 
+        // The "game saved" notice waits above the screen and slides down into view.
         l_shared.gameSavedTween = Tween("gameSavedTween", l_t);
+        l_shared.gameSavedTween.from = new Vector3(0f, 450f, 0f);
+        l_shared.gameSavedTween.to = new Vector3(0f, 330f, 0f);
+        l_shared.gameSavedTween.transform.localPosition = l_shared.gameSavedTween.from;
         Label("gameSavedLabel", l_shared.gameSavedTween.transform, "GAME SAVED");
 
         l_shared.bouyContianer = Make<BuoyContainer>("bouyContianer", l_t);

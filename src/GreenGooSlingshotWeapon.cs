@@ -134,7 +134,7 @@ public class GreenGooSlingshotWeapon : Weapon
 		// null, the no-ammo sound plays.
 		if (didFire)
 		{
-			AudioManager.PlaySound(Constants.Audio.SFX.Weapons.GREEN_GOO_SLINGSHOT_HIT, false);
+			AudioManager.PlaySound(Constants.Audio.SFX.Weapons.GREEN_GOO_SLINGSHOT_FIRE, false);
 		}
 		else
 		{

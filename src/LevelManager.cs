@@ -152,6 +152,8 @@ public class LevelManager : MonoBehaviour
             GameManager.ResetCurrentCamp();
         }
         GameManager.LoadGame();
+        // The camp starts with its first weapon; the game screen switches back to the one held.
+        WeaponManager.SwitchTo(p_camp == Enums.Camp.LAKEBOTTOM ? Enums.Weapon.MARSHMALLOW_SLINGSHOT : Enums.Weapon.GREEN_GOO_SLINGSHOT);
 
         LoadingScreenController.whatToLoad = GameManager.StoreScreen;
         UIWindow.Show(GameManager.LoadingScreen);

@@ -168,7 +168,7 @@ public class SSWaterSoakerWeapon : Weapon
 
 		if (didFire)
 		{
-			AudioManager.PlaySound(Constants.Audio.SFX.Weapons.SS_WATER_SOAKER_HIT, false);
+			AudioManager.PlaySound(Constants.Audio.SFX.Weapons.SS_WATER_SOAKER_FIRE, false);
 		}
 		else
 		{

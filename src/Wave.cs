@@ -39,8 +39,7 @@ public class Wave
 
     public void Remove(int p_index)
     {
-        // Index 0 is never removed, so the first entry always stays.
-        if (p_index < enemiesToSpawn.Count && p_index > 0)
+        if (p_index < enemiesToSpawn.Count && p_index >= 0)
         {
             enemiesToSpawn.RemoveAt(p_index);
         }

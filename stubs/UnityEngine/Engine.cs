@@ -132,15 +132,14 @@ namespace UnityEngine
 
         static void DestroyDue()
         {
-            List<Object> l_due = new List<Object>();
-            s_destroys.RemoveAll(p => p.Value <= Time.time && l_due.Add2(p.Key));
+            List<Object> l_due = s_destroys.FindAll(p => p.Value <= Time.time).ConvertAll(p => p.Key);
+            s_destroys.RemoveAll(p => p.Value <= Time.time);
             foreach (Object l_object in l_due) DestroyNow(l_object);
             s_objects.RemoveAll(o => o._destroyed);
             s_behaviours.RemoveAll(o => o._destroyed);
             s_colliders.RemoveAll(o => o._destroyed);
             s_bodies.RemoveAll(o => o._destroyed);
         }
-        static bool Add2(this List<Object> p_list, Object p_object) { p_list.Add(p_object); return true; }
 
         /// <summary>OnDisable, then OnDestroy for scripts that woke; the object leaves its parent and equals null.</summary>
         internal static void DestroyNow(Object p_object)

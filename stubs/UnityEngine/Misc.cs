@@ -64,7 +64,6 @@ namespace UnityEngine
     {
         public static int width { get { return 1024; } }
         public static int height { get { return 768; } }
-        public static float dpi { get { return 160f; } }
     }
 
     /// <summary>One finger, as the mouse: the host sets it for the coming frame with SetMouse (not Unity API).</summary>
@@ -355,23 +354,11 @@ namespace UnityEngine
     {
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; }
     }
 
     public static class Caching
     {
         /// <summary>Nothing is ever cached here, so cleaning always succeeds.</summary>
         public static bool CleanCache() { return true; }
-    }
-
-    public struct Rect
-    {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public float xMin { get { return x; } }
-        public float yMin { get { return y; } }
-        public float xMax { get { return x + width; } }
-        public float yMax { get { return y + height; } }
-        public bool Contains(Vector2 point) { return point.x >= x && point.x < xMax && point.y >= y && point.y < yMax; }
     }
 }

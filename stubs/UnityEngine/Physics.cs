@@ -143,12 +143,12 @@ namespace UnityEngine
         public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly bool[,] s_ignoreLayers = new bool[32, 32];
-        static readonly HashSet<KeyValuePair<Collider, Collider>> s_ignorePairs = new HashSet<KeyValuePair<Collider, Collider>>();
-        static HashSet<KeyValuePair<Collider, Collider>> s_contacts = new HashSet<KeyValuePair<Collider, Collider>>();
+        static readonly HashSet<(Collider, Collider)> s_ignorePairs = new HashSet<(Collider, Collider)>();
+        static HashSet<(Collider, Collider)> s_contacts = new HashSet<(Collider, Collider)>();
 
-        static KeyValuePair<Collider, Collider> Pair(Collider a, Collider b)
+        static (Collider, Collider) Pair(Collider a, Collider b)
         {
-            return a.GetInstanceID() < b.GetInstanceID() ? new KeyValuePair<Collider, Collider>(a, b) : new KeyValuePair<Collider, Collider>(b, a);
+            return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
         }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
@@ -183,23 +183,23 @@ namespace UnityEngine
             List<Collider> l_live = Engine.s_colliders.FindAll(Live);
             Rigidbody[] l_rbs = l_live.ConvertAll(c => c.attachedRigidbody).ToArray();
             Bounds[] l_bounds = l_live.ConvertAll(c => c.bounds).ToArray();
-            HashSet<KeyValuePair<Collider, Collider>> l_now = new HashSet<KeyValuePair<Collider, Collider>>();
+            HashSet<(Collider, Collider)> l_now = new HashSet<(Collider, Collider)>();
             List<KeyValuePair<int, int>> l_started = new List<KeyValuePair<int, int>>();
             for (int l_i = 0; l_i < l_live.Count; l_i++)
-                for (int l_j = l_i + 1; l_j < l_live.Count; l_j++)
+                for (int l_j = 0; (object)l_rbs[l_i] != null && l_j < l_live.Count; l_j++)
                 {
                     Collider a = l_live[l_i], b = l_live[l_j];
                     Rigidbody l_ra = l_rbs[l_i], l_rb = l_rbs[l_j];
-                    if ((l_ra == null && l_rb == null) || l_ra == l_rb) continue;
+                    if (ReferenceEquals(l_ra, l_rb) || ((object)l_rb != null && l_j < l_i)) continue;
                     bool l_trigger = a.isTrigger || b.isTrigger;
                     if (!l_trigger && (l_ra == null || l_ra.isKinematic) && (l_rb == null || l_rb.isKinematic)) continue;
                     if (s_ignoreLayers[a.gameObject.layer, b.gameObject.layer] || !l_bounds[l_i].Intersects(l_bounds[l_j])) continue;
-                    KeyValuePair<Collider, Collider> l_pair = Pair(a, b);
+                    (Collider, Collider) l_pair = Pair(a, b);
                     if (s_ignorePairs.Contains(l_pair)) continue;
                     l_now.Add(l_pair);
                     if (!s_contacts.Contains(l_pair)) l_started.Add(new KeyValuePair<int, int>(l_i, l_j));
                 }
-            HashSet<KeyValuePair<Collider, Collider>> l_before = s_contacts;
+            HashSet<(Collider, Collider)> l_before = s_contacts;
             s_contacts = l_now;
             foreach (KeyValuePair<int, int> l_p in l_started)
             {
@@ -215,10 +215,10 @@ namespace UnityEngine
                 Raise(a, l_rbs[l_p.Key], "OnCollisionEnter", Hit(a, b, l_rbs[l_p.Key], l_rbs[l_p.Value], l_point));
                 Raise(b, l_rbs[l_p.Value], "OnCollisionEnter", Hit(b, a, l_rbs[l_p.Value], l_rbs[l_p.Key], l_point));
             }
-            foreach (KeyValuePair<Collider, Collider> l_pair in l_before)
+            foreach ((Collider, Collider) l_pair in l_before)
             {
                 if (l_now.Contains(l_pair)) continue;
-                Collider a = l_pair.Key, b = l_pair.Value;
+                Collider a = l_pair.Item1, b = l_pair.Item2;
                 if (a.isTrigger || b.isTrigger) { Raise(a, a.attachedRigidbody, "OnTriggerExit", b); Raise(b, b.attachedRigidbody, "OnTriggerExit", a); }
                 else { Raise(a, a.attachedRigidbody, "OnCollisionExit", Hit(a, b, a.attachedRigidbody, b.attachedRigidbody, a.transform.position)); Raise(b, b.attachedRigidbody, "OnCollisionExit", Hit(b, a, b.attachedRigidbody, a.attachedRigidbody, b.transform.position)); }
             }
