@@ -153,7 +153,7 @@ public static class Program
         l_text.AppendLine("buttons: " + string.Join(", ", l_seen.Where(o => o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
             && (o.GetComponent<UIButton>() != null || o.GetComponent<UIEventListener>() != null))
             .Select(o => o.name + (o.GetComponent<UIButton>() != null && !o.GetComponent<UIButton>().isEnabled ? " (disabled)" : ""))));
-        foreach (UILabel l_label in l_seen.Select(o => o.GetComponent<UILabel>()).Where(l => l != null && l.enabled && l != l_medals && !string.IsNullOrEmpty(l.text) && OnScreen(l.transform)))
+        foreach (UILabel l_label in l_seen.Select(o => o.GetComponent<UILabel>()).Where(l => l != null && l.enabled && l != l_medals && !string.IsNullOrEmpty(l.text) && l.finalAlpha > 0f && OnScreen(l.transform)))
         {
             l_text.AppendLine("label " + l_label.name + ": " + l_label.text);
         }

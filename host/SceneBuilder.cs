@@ -11,15 +11,16 @@ using UnityEngine;
 public static class SceneBuilder
 {
     #region Weapon table
-    // Per skin and camp, in Enums.Weapon order (five weapons, then the partner): class, hit state,
-    // projectile class (the weapons that GetComponent a projectile subclass get that one).
+    // Per skin and camp, in Enums.Weapon order (five weapons, then the partner): class, hit state
+    // (the one whose hit sprite matches the weapon), projectile class (the subclass the weapon's
+    // code asks its shot for; the toilet paper drips).
     static readonly object[][] kWeapons =
     {
         new object[] { typeof(MarshmallowSlingshotWeapon), Enums.HitState.MARSHMALLOW, typeof(StandardProjectile),
                        typeof(LBWaterSoakerWeapon), Enums.HitState.WATER, typeof(StandardProjectile),
                        typeof(MudCannonWeapon), Enums.HitState.MUD, typeof(StandardProjectile),
                        typeof(CarrotFartzookaWeapon), Enums.HitState.NORMAL, typeof(StandardProjectile),
-                       typeof(TPZookaWeapon), Enums.HitState.TP, typeof(StandardProjectile),
+                       typeof(TPZookaWeapon), Enums.HitState.TP, typeof(DrippingProjectile),
                        typeof(BaggedLunchRosebudLaFleurWeapon), Enums.HitState.LUNCH, typeof(ExplodingProjectile) },
         new object[] { typeof(GreenGooSlingshotWeapon), Enums.HitState.GOO, typeof(StandardProjectile),
                        typeof(SSWaterSoakerWeapon), Enums.HitState.WATER, typeof(StandardProjectile),
@@ -73,7 +74,7 @@ public static class SceneBuilder
         l_camera.orthographicSize = 1f;
 
         Make<GoogleAnalytics>("GoogleAnalytics", l_r);
-        FillAudio(Make<AudioManager>("AudioManager", l_r)); Dump(l_r.Find("AudioManager").GetComponent<AudioManager>());
+        FillAudio(Make<AudioManager>("AudioManager", l_r));
         GameManager l_gm = Make<GameManager>("GameManager", l_r);
         BuildLevelManager(Make<LevelManager>("LevelManager", l_r));
         WeaponManager l_wm = Make<WeaponManager>("WeaponManager", l_r);
@@ -184,6 +185,12 @@ public static class SceneBuilder
         return l_go.AddComponent<T>();
     }
 
+    // A private [SerializeField] field, as the inspector fills it.
+    static void Serialized(object p_target, string p_field, object p_value)
+    {
+        p_target.GetType().GetField(p_field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p_target, p_value);
+    }
+
     static TextAsset Data(string p_path)
     {
         return Resources.Load("Data/" + p_path) as TextAsset;
@@ -207,7 +214,7 @@ public static class SceneBuilder
         List<string> l_dotd = AudioNames(typeof(Constants.Audio), new List<string>());
         LevelManager.Skin = l_skin;
 
-        p_audio.sharedClips = new List<AudioClip>(); Console.WriteLine("AUD " + string.Join(",", l_default) + "\nDOTD " + string.Join(",", l_dotd));
+        p_audio.sharedClips = new List<AudioClip>();
         p_audio.defaultClips = new List<AudioClip>();
         p_audio.dayOfTheDreadClips = new List<AudioClip>();
         for (int i = 0; i < l_default.Count; i++)
@@ -249,7 +256,6 @@ public static class SceneBuilder
         }
     }
 
-    static void Dump(AudioManager a) { Console.WriteLine("S " + string.Join(",", a.sharedClips.ConvertAll(c => c.name)) + "\nD " + string.Join(",", a.defaultClips.ConvertAll(c => c.name)) + "\nT " + string.Join(",", a.dayOfTheDreadClips.ConvertAll(c => c.name))); }
     static void BuildLevelManager(LevelManager p_levels)
     {
         p_levels.campLakebottomLevels = Levels(p_levels.transform, "LAKEBOTTOM/Default");
@@ -288,48 +294,45 @@ public static class SceneBuilder
 
     static void BuildWeapons(WeaponManager p_weapons)
     {
-        GameObject[][] l_sides = new GameObject[4][];
-        for (int l_side = 0; l_side < 4; l_side++)
-        {
-            l_sides[l_side] = new GameObject[6];
-            for (int i = 0; i < 6; i++)
-            {
-                l_sides[l_side][i] = WeaponPrefab((Type)kWeapons[l_side][i * 3], (Enums.HitState)kWeapons[l_side][i * 3 + 1], (Type)kWeapons[l_side][i * 3 + 2]);
-            }
-        }
-        p_weapons.weaponSkinPrefab.defaultSkin.lakeBottom = Side(l_sides[0]);
-        p_weapons.weaponSkinPrefab.defaultSkin.sunnySmile = Side(l_sides[1]);
-        p_weapons.weaponSkinPrefab.dayOfTheDreadSkin.lakeBottom = Side(l_sides[2]);
-        p_weapons.weaponSkinPrefab.dayOfTheDreadSkin.sunnySmile = Side(l_sides[3]);
+        p_weapons.weaponSkinPrefab.defaultSkin.lakeBottom = Side(kWeapons[0]);
+        p_weapons.weaponSkinPrefab.defaultSkin.sunnySmile = Side(kWeapons[1]);
+        p_weapons.weaponSkinPrefab.dayOfTheDreadSkin.lakeBottom = Side(kWeapons[2]);
+        p_weapons.weaponSkinPrefab.dayOfTheDreadSkin.sunnySmile = Side(kWeapons[3]);
 
         p_weapons.storeWeaponSlot = StoreWeaponSlot("storeWeaponSlot", _prefabs).gameObject;
         p_weapons.pageDot = PageDot("pageDot", _prefabs).gameObject;
     }
 
-    static WeaponManager.WeaponSide Side(GameObject[] p_prefabs)
+    static WeaponManager.WeaponSide Side(object[] p_row)
     {
+        GameObject[] l_prefabs = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            l_prefabs[i] = WeaponPrefab((Type)p_row[i * 3], (Enums.HitState)p_row[i * 3 + 1], (Type)p_row[i * 3 + 2]);
+        }
         WeaponManager.WeaponSide l_side = new WeaponManager.WeaponSide();
-        l_side.weapon1 = p_prefabs[0];
-        l_side.weapon2 = p_prefabs[1];
-        l_side.weapon3 = p_prefabs[2];
-        l_side.weapon4 = p_prefabs[3];
-        l_side.weapon5 = p_prefabs[4];
-        l_side.weaponPartner = p_prefabs[5];
+        l_side.weapon1 = l_prefabs[0];
+        l_side.weapon2 = l_prefabs[1];
+        l_side.weapon3 = l_prefabs[2];
+        l_side.weapon4 = l_prefabs[3];
+        l_side.weapon5 = l_prefabs[4];
+        l_side.weaponPartner = l_prefabs[5];
         return l_side;
     }
 
     static GameObject WeaponPrefab(Type p_class, Enums.HitState p_hitState, Type p_projectileClass)
     {
         string l_name = p_class.Name;
-        bool l_explodes = p_projectileClass == typeof(ExplodingProjectile);
 
         // Hit effect: an animated sprite; an explosion also carries the hit and its trigger.
         Transform l_hit = Prefab(l_name + "Hit");
         AnimateHitSprite l_animateHit = l_hit.gameObject.AddComponent<AnimateHitSprite>();
+        l_animateHit.spriteAnimation = Animate(l_hit.gameObject, l_name + "_hit1_");
+        l_animateHit.sprite = l_hit.GetComponent<UISprite>();
         l_animateHit.spriteNameLV1 = l_name + "_hit1_";
         l_animateHit.spriteNameLV2 = l_name + "_hit2_";
         l_animateHit.spriteNameLV3 = l_name + "_hit3_";
-        if (l_explodes)
+        if (p_projectileClass == typeof(ExplodingProjectile))
         {
             l_hit.gameObject.AddComponent<ExplosionHit>();
             BoxCollider l_blast = l_hit.gameObject.AddComponent<BoxCollider>();
@@ -337,27 +340,42 @@ public static class SceneBuilder
             l_blast.size = new Vector3(150f, 150f, 100f);
         }
 
-        // Projectile: its class, body, collider and animated sprite; the boomerang and the
-        // hairspray work through triggers.
-        Transform l_shot = Prefab(l_name + "Projectile");
-        l_shot.gameObject.layer = LayerMask.NameToLayer("Projectile");
-        Projectile l_projectile = (Projectile)l_shot.gameObject.AddComponent(p_projectileClass);
-        l_projectile.spriteAnimation = Animate(l_shot.gameObject, l_name + "_shot1_");
-        l_projectile.baseSprite = l_name + "_shot1_";
-        l_projectile.upgrade1Sprite = l_name + "_shot2_";
-        l_projectile.upgrade2Sprite = l_name + "_shot3_";
-        l_projectile.hitPrefab = l_hit.gameObject;
-        l_shot.gameObject.AddComponent<Rigidbody>();
-        BoxCollider l_box = l_shot.gameObject.AddComponent<BoxCollider>();
-        l_box.size = new Vector3(30f, 30f, 100f);
-        l_box.isTrigger = p_projectileClass == typeof(BoomerangProjectile) || p_projectileClass == typeof(HairSprayProjectile);
+        Projectile l_projectile = Shot(l_name + "Projectile", p_projectileClass, l_hit.gameObject);
+        if (l_projectile is DrippingProjectile)
+        {
+            // The toilet paper drips smaller shots on the way (more at higher upgrade levels).
+            DrippingProjectile l_dripping = (DrippingProjectile)l_projectile;
+            l_dripping.dripProjectile = Shot(l_name + "Drip", typeof(StandardProjectile), l_hit.gameObject).gameObject;
+            l_dripping.dripDelay = 0.25f;
+            l_dripping.spreadForce = 30f;
+            l_dripping.downwardForce = 30f;
+        }
 
         Transform l_weapon = Prefab(l_name);
         Weapon l_class = (Weapon)l_weapon.gameObject.AddComponent(p_class);
         l_class.dataXML = Data("Weapons/" + l_name);
-        l_class.projectile = l_shot.gameObject;
+        l_class.projectile = l_projectile.gameObject;
         l_class.hitState = p_hitState;
         return l_weapon.gameObject;
+    }
+
+    // A projectile: its class, body, collider and animated sprite; the boomerang and the hairspray
+    // work through triggers.
+    static Projectile Shot(string p_name, Type p_class, GameObject p_hit)
+    {
+        GameObject l_shot = Prefab(p_name).gameObject;
+        l_shot.layer = LayerMask.NameToLayer("Projectile");
+        Projectile l_projectile = (Projectile)l_shot.AddComponent(p_class);
+        l_projectile.spriteAnimation = Animate(l_shot, p_name + "_1_");
+        l_projectile.baseSprite = p_name + "_1_";
+        l_projectile.upgrade1Sprite = p_name + "_2_";
+        l_projectile.upgrade2Sprite = p_name + "_3_";
+        l_projectile.hitPrefab = p_hit;
+        l_shot.AddComponent<Rigidbody>();
+        BoxCollider l_box = l_shot.AddComponent<BoxCollider>();
+        l_box.size = new Vector3(30f, 30f, 100f);
+        l_box.isTrigger = p_class == typeof(BoomerangProjectile) || p_class == typeof(HairSprayProjectile);
+        return l_projectile;
     }
     #endregion
 
@@ -383,7 +401,8 @@ public static class SceneBuilder
             l_shared.cloudObjects.Add(Make<UITextureSwitcher>("cloudObject" + i, l_shared.mainCloudObject.transform));
         }
 
-        l_shared.medalCountObjects = Make<UIWidget>("medalCountObjects", l_t);
+        // The medal count sits at the top (its anchors put it left or right); medals fly to it.
+        l_shared.medalCountObjects = At(Make("medalCountObjects", l_t), 0f, 360f).AddComponent<UIWidget>();
         Transform l_medals = l_shared.medalCountObjects.transform;
         l_shared.medalCountLabel = Label("medalCountLabel", l_medals, "0");
         l_shared.medalCountSprite = Sprite("medalCountSprite", l_medals, Constants.Sprites.Game.GOLD_MEDAL);
@@ -439,9 +458,10 @@ public static class SceneBuilder
         // In-game UI: pause button, power-up slot and weapon slots.
         p_gm.gameUIContainer = Make<UIWidget>("gameUIContainer", l_t).transform;
         p_wm.pauseButtonParent = Make<UIWidget>("pauseButtonParent", p_gm.gameUIContainer);
-        p_screen.pauseButton = Button("pauseButton", p_wm.pauseButtonParent.transform);
+        p_screen.pauseButton = At(Button("pauseButton", p_wm.pauseButtonParent.transform), 0f, 340f);
         p_wm.pauseButton = p_screen.pauseButton.GetComponent<UISprite>();
-        p_wm.inGamePowerupSlot = Make<InGamePowerupSlot>("inGamePowerupSlot", p_gm.gameUIContainer);
+        // The slots sit along the bottom; ammo and power-ups fly to them.
+        p_wm.inGamePowerupSlot = At(Make("inGamePowerupSlot", p_gm.gameUIContainer), 0f, -330f).AddComponent<InGamePowerupSlot>();
         Transform l_slot = p_wm.inGamePowerupSlot.transform;
         l_slot.gameObject.AddComponent<UIWidget>();
         l_slot.gameObject.AddComponent<BoxCollider>();
@@ -451,7 +471,7 @@ public static class SceneBuilder
         p_wm.inGameWeaponSlots = new InGameWeaponSlot[5];
         for (int i = 0; i < 5; i++)
         {
-            InGameWeaponSlot l_weaponSlot = Button("inGameWeaponSlot" + i, p_gm.gameUIContainer).AddComponent<InGameWeaponSlot>();
+            InGameWeaponSlot l_weaponSlot = At(Button("inGameWeaponSlot" + i, p_gm.gameUIContainer), 100f * i - 200f, -330f).AddComponent<InGameWeaponSlot>();
             l_weaponSlot.button = l_weaponSlot.GetComponent<UIButton>();
             l_weaponSlot.icon = Sprite("icon", l_weaponSlot.transform);
             l_weaponSlot.ammoLabel = Label("ammoLabel", l_weaponSlot.transform);
@@ -560,8 +580,9 @@ public static class SceneBuilder
     static GameObject PowerupSprite(string p_name, Transform p_parent, string p_prefix)
     {
         GameObject l_go = Make(p_name, p_parent);
-        l_go.AddComponent<PowerupSprite>();
-        Animate(l_go, "powup_" + p_prefix + "_");
+        PowerupSprite l_powerup = l_go.AddComponent<PowerupSprite>();
+        Serialized(l_powerup, "spriteAnimation", Animate(l_go, "powup_" + p_prefix + "_"));
+        Serialized(l_powerup, "sprite", l_go.GetComponent<UISprite>());
         return l_go;
     }
 

@@ -95,7 +95,9 @@ public class LevelManager : MonoBehaviour
 
     private void Start()
     {
-        // Every Awake has run, so the loading screen and the main menu find their objects.
+        // Every Awake has run, so the loading screen and the main menu find their objects; the
+        // medal count is the saved one before any camp is played (the coin store shows and saves it).
+        GameManager.LoadCoin();
         LoadingScreenController.whatToLoad = GameManager.MainScreen;
         UIWindow.Show(GameManager.LoadingScreen);
     }
@@ -128,9 +130,11 @@ public class LevelManager : MonoBehaviour
         GameManager.CampLakebottomLevelCount = Instance.Levels(Enums.Camp.LAKEBOTTOM).Count;
         GameManager.CampSunnySmilesLevelCount = Instance.Levels(Enums.Camp.SUNNY_SMILES).Count;
 
+        GameManager.LoadGame();
         if (p_newGame)
         {
-            // The new enemy intros show again; ResetCurrentCamp saves it all.
+            // After LoadGame, so a level moved in from the old plain store is reset too. The new
+            // enemy intros show again; ResetCurrentCamp saves it all.
             AirBlimpEnemy.NewGame();
             BansheeEnemy.NewGame();
             BossCrabEnemy.NewGame();
@@ -151,7 +155,6 @@ public class LevelManager : MonoBehaviour
             WereChickenEnemy.NewGame();
             GameManager.ResetCurrentCamp();
         }
-        GameManager.LoadGame();
         // The camp starts with its first weapon; the game screen switches back to the one held.
         WeaponManager.SwitchTo(p_camp == Enums.Camp.LAKEBOTTOM ? Enums.Weapon.MARSHMALLOW_SLINGSHOT : Enums.Weapon.GREEN_GOO_SLINGSHOT);
 

@@ -23,6 +23,14 @@ public class StoreWeaponSlot : MonoBehaviour
 
     #region Display
 
+    /// <summary>
+    /// The slots are filled before the saved weapons are restored, so each shows its weapon anew.
+    /// </summary>
+    private void OnEnable()
+    {
+        if (_weapon != null) AssignWeapon(_weapon, _weaponID);
+    }
+
     public void AssignWeapon(Weapon p_weapon, Enums.Weapon p_id)
     {
         _weapon = p_weapon;
