@@ -157,6 +157,10 @@ public static class Program
         {
             l_text.AppendLine("label " + l_label.name + ": " + l_label.text);
         }
+        foreach (SpriteSkinChanged l_sprite in l_seen.Select(o => o.GetComponent<SpriteSkinChanged>()).Where(s => s != null))
+        {
+            l_text.AppendLine("sprite " + l_sprite.name + ": " + l_sprite.GetComponent<UISprite>().spriteName);
+        }
         if (l_medals != null && IsVisible(l_medals.gameObject))
         {
             l_text.AppendLine("medals: " + l_medals.text);

@@ -414,7 +414,6 @@ public static class SceneBuilder
         l_shared.gameSavedTween.from = new Vector3(0f, 450f, 0f);
         l_shared.gameSavedTween.to = new Vector3(0f, 330f, 0f);
         l_shared.gameSavedTween.transform.localPosition = l_shared.gameSavedTween.from;
-        Label("gameSavedLabel", l_shared.gameSavedTween.transform, "GAME SAVED");
 
         l_shared.bouyContianer = Make<BuoyContainer>("bouyContianer", l_t);
         l_shared.bouyContianer.buoys = Many("buoy", l_shared.bouyContianer.transform, 2);
@@ -791,7 +790,6 @@ public static class SceneBuilder
         p_screen.helpButton = Button("helpButton", l_pause);
         p_screen.homeButton = Button("homeButton", l_pause);
         p_screen.areYouSureScreenObjects = Make("areYouSureScreenObjects", l_t);
-        Label("areYouSureLabel", p_screen.areYouSureScreenObjects.transform, "ARE YOU SURE?");
         p_screen.noButton = Button("noButton", p_screen.areYouSureScreenObjects.transform);
         p_screen.yesButton = Button("yesButton", p_screen.areYouSureScreenObjects.transform);
     }

@@ -38,7 +38,7 @@ public class LevelOverScreenController : MonoBehaviour
 	private void OnEnable()
 	{
 		// Game-over tracking runs on every show, whatever the level status. Only COMPLETE and
-		// INCOMPLETE choose a panel; any other status leaves all three hidden, as Awake and
+		// FAILED choose a panel; any other status leaves all three hidden, as Awake and
 		// OnDisable set them.
 		LevelManager.TrackGameOver();
 		if (GameManager.LevelStatus == Enums.LevelStatus.COMPLETE)

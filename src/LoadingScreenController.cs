@@ -339,7 +339,7 @@ public class LoadingScreenController: MonoBehaviour
 			{
 				AtlasManager.LoadAtlas(Enums.AtlasOrder.SUNNY_BOSS);
 			}
-			// The day background and sky are used only for the Gretchen skin in daytime; every
+			// The day background and sky are used only for the Default skin in daytime; every
 			// other combination gets the night set.
 			if(LevelManager.Skin == Enums.GameSkin.Default && GameManager.IsDayTime)
 			{

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine (UnityEngine): the player loop, script messages, coroutines and Time.
-// Engine is not Unity API: the host calls Engine.Tick once a frame (see the team's shared contract).
+// Engine is not Unity API: the host (and the tests) build the scene and call Engine.Tick once a frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
