@@ -152,10 +152,15 @@ public static class Program
             && Ancestors(o).Skip(1).All(t => t.GetComponent<UIPanel>() == null)).Select(o => o.name)));
         l_text.AppendLine("buttons: " + string.Join(", ", l_seen.Where(o => o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
             && (o.GetComponent<UIButton>() != null || o.GetComponent<UIEventListener>() != null))
-            .Select(o => o.name + (o.GetComponent<UIButton>() != null && !o.GetComponent<UIButton>().isEnabled ? " (disabled)" : ""))));
+            .Select(o => o.name + (o.GetComponent<UIButton>() != null && !o.GetComponent<UIButton>().isEnabled ? " (disabled)" : "")
+            + (o.GetComponent<UISprite>() != null && !string.IsNullOrEmpty(o.GetComponent<UISprite>().spriteName) ? " [" + o.GetComponent<UISprite>().spriteName + "]" : ""))));
         foreach (UILabel l_label in l_seen.Select(o => o.GetComponent<UILabel>()).Where(l => l != null && l.enabled && l != l_medals && !string.IsNullOrEmpty(l.text) && l.finalAlpha > 0f && OnScreen(l.transform)))
         {
             l_text.AppendLine("label " + l_label.name + ": " + l_label.text);
+        }
+        foreach (UITexture l_texture in l_seen.Select(o => o.GetComponent<UITexture>()).Where(t => t != null && t.mainTexture != null))
+        {
+            l_text.AppendLine("texture " + l_texture.name + ": " + l_texture.mainTexture.name);
         }
         foreach (SpriteSkinChanged l_sprite in l_seen.Select(o => o.GetComponent<SpriteSkinChanged>()).Where(s => s != null))
         {

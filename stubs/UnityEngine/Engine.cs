@@ -25,7 +25,7 @@ namespace UnityEngine
 
         #region The player loop
         /// <summary>
-        /// One frame: time, Start for new scripts, physics, Update, coroutines, LateUpdate, OnBecameVisible /
+        /// One frame: time, Start for new scripts, physics, Update, coroutines, OnBecameVisible /
         /// OnBecameInvisible, end-of-frame coroutines, then the destroys that are due.
         /// </summary>
         public static void Tick(float p_deltaTime)
@@ -46,7 +46,6 @@ namespace UnityEngine
             if (Time.deltaTime > 0) Physics.Step(Time.deltaTime);
             CallAll("Update");
             RunCoroutines(false);
-            CallAll("LateUpdate");
             Visibility();
             RunCoroutines(true);
             DestroyDue();
@@ -181,12 +180,6 @@ namespace UnityEngine
         sealed class Message { public MethodInfo method; public int parameters; }
         static readonly Dictionary<(Type, string, bool), Message> s_messages = new Dictionary<(Type, string, bool), Message>();
 
-        internal static MethodInfo FindMessage(Type p_type, string p_name, bool p_withValue)
-        {
-            Message l_m = Lookup(p_type, p_name, p_withValue);
-            return l_m == null ? null : l_m.method;
-        }
-
         static Message Lookup(Type p_type, string p_name, bool p_withValue)
         {
             (Type, string, bool) l_key = (p_type, p_name, p_withValue);
@@ -213,7 +206,7 @@ namespace UnityEngine
             try
             {
                 IEnumerator l_routine = l_m.method.Invoke(p_mb, l_m.parameters == 1 ? new[] { p_value } : null) as IEnumerator;
-                if (l_routine != null) StartCoroutine(p_mb, l_routine, p_name);
+                if (l_routine != null) StartCoroutine(p_mb, l_routine);
             }
             catch (TargetInvocationException l_e) { Debug.LogException(l_e.InnerException); }
             catch (ArgumentException l_e) { Debug.LogException(l_e); }
@@ -222,7 +215,7 @@ namespace UnityEngine
         #endregion
 
         #region Coroutines
-        internal static Coroutine StartCoroutine(MonoBehaviour p_mb, IEnumerator p_routine, string p_method)
+        internal static Coroutine StartCoroutine(MonoBehaviour p_mb, IEnumerator p_routine)
         {
             if (p_routine == null) throw new NullReferenceException("routine is null");
             if (!p_mb.gameObject.activeInHierarchy)
@@ -230,7 +223,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + p_mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine l_co = new Coroutine { _owner = p_mb, _routine = p_routine, _method = p_method };
+            Coroutine l_co = new Coroutine { _owner = p_mb, _routine = p_routine };
             s_coroutines.Add(l_co);
             Step(l_co);
             return l_co;
@@ -250,7 +243,7 @@ namespace UnityEngine
             catch (Exception l_e) { Debug.LogException(l_e); l_more = false; }
             if (!l_more || p_co._done) { p_co._done = true; return; }
             object l_wait = p_co._routine.Current;
-            if (l_wait is IEnumerator) l_wait = p_co._nested = StartCoroutine(p_co._owner, (IEnumerator)l_wait, null);
+            if (l_wait is IEnumerator) l_wait = p_co._nested = StartCoroutine(p_co._owner, (IEnumerator)l_wait);
             if (l_wait is WaitForSeconds) p_co._resumeAt = Time.time + ((WaitForSeconds)l_wait)._seconds;
             p_co._wait = l_wait;
             p_co._frame = Time.frameCount;
@@ -313,7 +306,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour _owner;
         internal IEnumerator _routine;
-        internal string _method;
         internal object _wait;
         internal int _frame;
         internal float _resumeAt;
@@ -333,9 +325,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; }
     }
 
     public static class Time
@@ -346,7 +335,6 @@ namespace UnityEngine
         public static float smoothDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         /// <summary>Play time in seconds, advanced by the frames the host runs.</summary>
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }

@@ -20,10 +20,6 @@ namespace UnityEngine
             _transform = (Transform)Attach(new Transform());
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type l_type in components) AddComponent(l_type);
-        }
 
         public Transform transform { get { return _transform; } }
         public GameObject gameObject { get { return this; } }
@@ -60,8 +56,7 @@ namespace UnityEngine
         public Component AddComponent(Type p_type)
         {
             foreach (RequireComponent l_require in p_type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type l_needed in new[] { l_require.m_Type0, l_require.m_Type1, l_require.m_Type2 })
-                    if (l_needed != null && !l_needed.IsAbstract && GetComponent(l_needed) == null) AddComponent(l_needed);
+                if (!l_require.m_Type0.IsAbstract && GetComponent(l_require.m_Type0) == null) AddComponent(l_require.m_Type0);
             Component l_component = Attach((Component)Activator.CreateInstance(p_type, true));
             if (l_component is MonoBehaviour) Engine.Refresh((MonoBehaviour)l_component);
             return l_component;
@@ -76,12 +71,6 @@ namespace UnityEngine
         {
             foreach (Component l_c in _components) if (l_c is T) return (T)(object)l_c;
             return default(T);
-        }
-        public T[] GetComponents<T>()
-        {
-            List<T> l_found = new List<T>();
-            foreach (Component l_c in _components) if (l_c is T) l_found.Add((T)(object)l_c);
-            return l_found.ToArray();
         }
         /// <summary>Depth first over this object and its children; only active ones unless asked.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -113,9 +102,7 @@ namespace UnityEngine
         #endregion
 
         #region Messages
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         /// <summary>Calls the method of that name on every script of this object (not when inactive).</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -130,9 +117,7 @@ namespace UnityEngine
                     if (l_c is MonoBehaviour && !l_c._destroyed) l_received |= Engine.Send((MonoBehaviour)l_c, p_method, p_value);
             return l_received;
         }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         /// <summary>SendMessage to this object and every active child.</summary>
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -167,20 +152,12 @@ namespace UnityEngine
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
         public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
         public bool CompareTag(string p_tag) { return _gameObject.tag == p_tag; }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { _gameObject.BroadcastMessage(methodName); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { _gameObject.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object value) { _gameObject.BroadcastMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { _gameObject.BroadcastMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -204,19 +181,8 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool _awoken, _started, _onEnabled;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            System.Reflection.MethodInfo l_m = Engine.FindMessage(GetType(), methodName, value != null);
-            if (l_m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return Engine.StartCoroutine(this, (IEnumerator)l_m.Invoke(this, l_m.GetParameters().Length == 1 ? new[] { value } : null), methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c._routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c._method == methodName); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -242,11 +208,8 @@ namespace UnityEngine
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p_point)
         {
@@ -258,9 +221,6 @@ namespace UnityEngine
             Vector3 l_p = _parent == null ? p_point : _parent.InverseTransformPoint(p_point);
             return Divide(Quaternion.Inverse(_localRotation) * (l_p - _localPosition), _localScale);
         }
-        public Vector3 TransformDirection(Vector3 p_direction) { return rotation * p_direction; }
-        public Vector3 InverseTransformDirection(Vector3 p_direction) { return Quaternion.Inverse(rotation) * p_direction; }
-        public void Translate(Vector3 p_translation) { position += rotation * p_translation; }
 
         static Vector3 Divide(Vector3 a, Vector3 b)
         {
@@ -270,7 +230,6 @@ namespace UnityEngine
 
         #region Hierarchy
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
         public void SetParent(Transform p_parent) { SetParent(p_parent, true); }
         /// <summary>Moves under p_parent (keeping the world placement when asked); activity messages follow.</summary>
         public void SetParent(Transform p_parent, bool worldPositionStays)
@@ -297,23 +256,6 @@ namespace UnityEngine
         }
         public int childCount { get { return _children.Count; } }
         public Transform GetChild(int index) { return _children[index]; }
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent._children.IndexOf(this); }
-        public void SetSiblingIndex(int index) { if (_parent != null) { _parent._children.Remove(this); _parent._children.Insert(Math.Min(index, _parent._children.Count), this); } }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        /// <summary>The child of that name, or the descendant at a "a/b" path.</summary>
-        public Transform Find(string name)
-        {
-            Transform l_t = this;
-            foreach (string l_part in name.Split('/'))
-            {
-                Transform l_next = null;
-                foreach (Transform l_child in l_t._children) if (l_child.name == l_part) { l_next = l_child; break; }
-                if ((l_t = l_next) == null) return null;
-            }
-            return l_t;
-        }
-        public Transform FindChild(string name) { return Find(name); }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
         #endregion
     }

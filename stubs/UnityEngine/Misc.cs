@@ -15,11 +15,7 @@ namespace UnityEngine
         public bool orthographic = true;
         public float orthographicSize = 1f;
         public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public float depth;
-        public int cullingMask = -1;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>The first enabled camera tagged MainCamera; a scene without one gets Unity's default "Main Camera" at (0, 0, -10).</summary>
         public static Camera main
@@ -102,10 +98,6 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && s_down; }
         public static bool GetButton(string buttonName) { return buttonName == "Fire1" && s_held; }
         public static bool GetButtonUp(string buttonName) { return buttonName == "Fire1" && s_up; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
-        public static int touchCount { get { return 0; } }
     }
 
     public static class GUIUtility { public static int hotControl { get; set; } }
@@ -177,7 +169,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { s_values[key] = value ?? ""; }
         public static bool HasKey(string key) { return s_values.ContainsKey(key); }
         public static void DeleteKey(string key) { s_values.Remove(key); }
-        public static void DeleteAll() { s_values.Clear(); }
     }
 
     /// <summary>Assets from the Resources folder: text files as TextAsset, images as blank Texture2D.</summary>
@@ -192,7 +183,6 @@ namespace UnityEngine
         internal static void Reset() { s_loaded.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         /// <summary>The asset at path (no extension, any case) of that type; the same object until it is unloaded.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -226,9 +216,7 @@ namespace UnityEngine
                 case ".txt": case ".xml": case ".csv": case ".json": case ".bytes":
                     return new TextAsset(File.ReadAllText(p_file)) { name = l_name };
                 case ".png": case ".jpg": case ".jpeg":
-                    byte[] l_head = File.ReadAllBytes(p_file);
-                    bool l_png = l_head.Length >= 24 && l_head[1] == 'P' && l_head[2] == 'N' && l_head[3] == 'G';
-                    return new Texture2D(l_png ? l_head[18] << 8 | l_head[19] : 1, l_png ? l_head[22] << 8 | l_head[23] : 1) { name = l_name };
+                    return new Texture2D { name = l_name };
                 default:
                     return null;
             }
@@ -246,64 +234,28 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly string _text;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { _text = text; }
         public string text { get { return _text; } }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(_text); } }
         public override string ToString() { return _text; }
     }
 
-    public class Texture : Object
-    {
-        internal int _width, _height;
-        public virtual int width { get { return _width; } set { _width = value; } }
-        public virtual int height { get { return _height; } set { _height = value; } }
-    }
+    public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { _width = width; _height = height; }
-    }
-
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Texture2D : Texture { }
 
     public class Material : Object
     {
-        public Shader shader;
-        public Texture mainTexture;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
-        public Color color = Color.white;
-        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Material(Material source) : this(source.shader)
-        {
-            mainTexture = source.mainTexture;
-            mainTextureOffset = source.mainTextureOffset;
-            mainTextureScale = source.mainTextureScale;
-            color = source.color;
-        }
     }
 
     public class AudioClip : Object
     {
-        internal int _samples, _channels = 1, _frequency = 44100;
+        internal int _samples, _frequency = 44100;
         public float length { get { return _frequency > 0 ? (float)_samples / _frequency : 0f; } }
-        public int samples { get { return _samples; } }
-        public int channels { get { return _channels; } }
-        public int frequency { get { return _frequency; } }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, _samples = lengthSamples, _channels = channels, _frequency = frequency };
+            return new AudioClip { name = name, _samples = lengthSamples, _frequency = frequency };
         }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
-        public static bool pause;
     }
 
     /// <summary>Plays with no device: isPlaying until the clip's length has run in real time (at its pitch), unless it loops.</summary>
@@ -311,49 +263,30 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public float volume = 1f;
         public float pitch = 1f;
         public float panStereo;
         [NonSerialized] bool _playing;
-        [NonSerialized] float _startedAt, _playedBefore, _oneShotUntil;
+        [NonSerialized] float _startedAt, _playedBefore;
 
         float Now { get { return Time.realtimeSinceStartup; } }
         float Played { get { return _playedBefore + (_playing ? (Now - _startedAt) * Math.Abs(pitch) : 0f); } }
-        public float time { get { return clip == null || clip.length <= 0 ? 0f : loop ? Played % clip.length : Math.Min(Played, clip.length); } }
         public bool isPlaying
         {
-            get { return (_playing && clip != null && (loop || Played < clip.length)) || Now < _oneShotUntil; }
+            get { return _playing && clip != null && (loop || Played < clip.length); }
         }
 
         public void Play() { _playedBefore = 0f; _startedAt = Now; _playing = true; }
         public void Pause() { _playedBefore = Played; _playing = false; }
-        public void UnPause() { if (!_playing && _playedBefore > 0f) { _startedAt = Now; _playing = true; } }
-        public void Stop() { _playing = false; _playedBefore = 0f; _oneShotUntil = 0f; }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip != null) _oneShotUntil = Math.Max(_oneShotUntil, Now + clip.length / Math.Max(0.01f, Math.Abs(pitch)));
-        }
+        public void Stop() { _playing = false; _playedBefore = 0f; }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-    }
-
-    public static class Application
-    {
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
     }
 
     public static class Caching

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { DontSave = 52, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -30,7 +30,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return Alive(o); }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && !Alive(this); }
         public override int GetHashCode() { return _id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -44,7 +43,6 @@ namespace UnityEngine
             if ((object)p_object != null) Engine.QueueDestroy(p_object, Time.time + p_delay);
         }
         public static void DestroyImmediate(Object p_object) { if ((object)p_object != null) Engine.DestroyNow(p_object); }
-        public static void DontDestroyOnLoad(Object p_object) { }
         #endregion
 
         #region Find
@@ -53,7 +51,6 @@ namespace UnityEngine
             Object[] l_all = FindObjectsOfType(p_type);
             return l_all.Length > 0 ? l_all[0] : null;
         }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         /// <summary>Components (or GameObjects) of that type on active scene objects, but those flagged DontSave.</summary>
         public static Object[] FindObjectsOfType(Type p_type)
         {
@@ -71,23 +68,17 @@ namespace UnityEngine
         #endregion
 
         #region Instantiate
-        public static Object Instantiate(Object original) { return Clone(original, null, false, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, true, position, rotation); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity); }
+        public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 
         /// <summary>
         /// Deep copy as Unity's: the GameObject tree with its components; their public and [SerializeField]
         /// fields (engine components: all their state) copied, references into the copied tree pointing at the
         /// copies; the copy is awoken when it is first active in the hierarchy.
         /// </summary>
-        static Object Clone(Object p_original, Transform p_parent, bool p_worldStays, bool p_place, Vector3 p_position, Quaternion p_rotation)
+        static Object Clone(Object p_original, bool p_place, Vector3 p_position, Quaternion p_rotation)
         {
             if (p_original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject l_source = p_original as GameObject ?? (p_original is Component ? ((Component)p_original).gameObject : null);
@@ -105,8 +96,7 @@ namespace UnityEngine
             l_copy.name = l_source.name + "(Clone)";
             foreach (KeyValuePair<Component, Component> l_pair in l_pairs) CopyFields(l_pair.Key, l_pair.Value, l_map, 0);
             Transform l_t = l_copy.transform;
-            if (p_place) { l_t.SetParent(p_parent, false); l_t.position = p_position; l_t.rotation = p_rotation; }
-            else if (p_parent != null) l_t.SetParent(p_parent, p_worldStays);
+            if (p_place) { l_t.position = p_position; l_t.rotation = p_rotation; }
             else { l_t.localPosition = l_source.transform.position; l_t.localRotation = l_source.transform.rotation; }
             l_copy.SetActive(l_source._activeSelf);
             return (Object)l_map[p_original];
@@ -198,24 +188,16 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+    public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 }

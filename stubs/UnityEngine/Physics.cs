@@ -4,31 +4,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Force = 0, Acceleration = 5 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public float mass = 1f;
-        public float drag;
         public bool useGravity = true;
         public bool isKinematic;
         [NonSerialized] internal Vector3 _pending;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
-        /// <summary>The change of velocity is applied at the next physics step; Force and Acceleration act for one fixed step, as Unity's.</summary>
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: _pending += force * (Time.fixedDeltaTime / mass); break;
-                case ForceMode.Acceleration: _pending += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: _pending += force / mass; break;
-                default: _pending += force; break;
-            }
-        }
+        /// <summary>The change of velocity is applied at the next physics step; Force and Acceleration (a mass of 1) act for one fixed step, as Unity's.</summary>
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { _pending += force * Time.fixedDeltaTime; }
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 
         /// <summary>Pushes away from the explosion (lowered by upwardsModifier), fading to 0 at radius (radius 0: full force everywhere).</summary>
@@ -48,7 +36,6 @@ namespace UnityEngine
             velocity += _pending;
             _pending = Vector3.zero;
             if (useGravity) velocity += Physics.gravity * p_deltaTime;
-            if (drag > 0) velocity *= Math.Max(0f, 1f - drag * p_deltaTime);
             position += velocity * p_deltaTime;
         }
     }
@@ -89,9 +76,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
     }
 
     /// <summary>What a script's OnCollisionEnter is told of the other side.</summary>
@@ -100,7 +84,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
         public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
     }
@@ -108,20 +91,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public struct LayerMask
     {
         static readonly List<string> s_names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-        public int value;
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
-
         /// <summary>The built-in layers, then the project's own layers (8 up) in the order the code names them.</summary>
         public static int NameToLayer(string layerName)
         {
@@ -129,18 +104,11 @@ namespace UnityEngine
             if (l_layer < 0 && !string.IsNullOrEmpty(layerName) && s_names.Count < 32) { s_names.Add(layerName); l_layer = s_names.Count - 1; }
             return l_layer;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Count ? s_names[layer] : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int l_mask = 0;
-            foreach (string l_name in layerNames) { int l_layer = NameToLayer(l_name); if (l_layer >= 0) l_mask |= 1 << l_layer; }
-            return l_mask;
-        }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly bool[,] s_ignoreLayers = new bool[32, 32];
         static readonly HashSet<(Collider, Collider)> s_ignorePairs = new HashSet<(Collider, Collider)>();
@@ -160,7 +128,6 @@ namespace UnityEngine
             if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentException("layer numbers must be between 0 and 31");
             s_ignoreLayers[layer1, layer2] = s_ignoreLayers[layer2, layer1] = ignore;
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignoreLayers[layer1, layer2]; }
 
         internal static void Reset()
         {
@@ -199,7 +166,6 @@ namespace UnityEngine
                     l_now.Add(l_pair);
                     if (!s_contacts.Contains(l_pair)) l_started.Add(new KeyValuePair<int, int>(l_i, l_j));
                 }
-            HashSet<(Collider, Collider)> l_before = s_contacts;
             s_contacts = l_now;
             foreach (KeyValuePair<int, int> l_p in l_started)
             {
@@ -212,23 +178,15 @@ namespace UnityEngine
                 }
                 Bounds l_ba = l_bounds[l_p.Key], l_bb = l_bounds[l_p.Value];
                 Vector3 l_point = (Vector3.Max(l_ba.min, l_bb.min) + Vector3.Min(l_ba.max, l_bb.max)) * 0.5f;
-                Raise(a, l_rbs[l_p.Key], "OnCollisionEnter", Hit(a, b, l_rbs[l_p.Key], l_rbs[l_p.Value], l_point));
-                Raise(b, l_rbs[l_p.Value], "OnCollisionEnter", Hit(b, a, l_rbs[l_p.Value], l_rbs[l_p.Key], l_point));
-            }
-            foreach ((Collider, Collider) l_pair in l_before)
-            {
-                if (l_now.Contains(l_pair)) continue;
-                Collider a = l_pair.Item1, b = l_pair.Item2;
-                if (a.isTrigger || b.isTrigger) { Raise(a, a.attachedRigidbody, "OnTriggerExit", b); Raise(b, b.attachedRigidbody, "OnTriggerExit", a); }
-                else { Raise(a, a.attachedRigidbody, "OnCollisionExit", Hit(a, b, a.attachedRigidbody, b.attachedRigidbody, a.transform.position)); Raise(b, b.attachedRigidbody, "OnCollisionExit", Hit(b, a, b.attachedRigidbody, a.attachedRigidbody, b.transform.position)); }
+                Raise(a, l_rbs[l_p.Key], "OnCollisionEnter", Hit(b, l_rbs[l_p.Value], l_point));
+                Raise(b, l_rbs[l_p.Value], "OnCollisionEnter", Hit(a, l_rbs[l_p.Key], l_point));
             }
         }
 
-        static Collision Hit(Collider p_self, Collider p_other, Rigidbody p_selfBody, Rigidbody p_otherBody, Vector3 p_point)
+        static Collision Hit(Collider p_other, Rigidbody p_otherBody, Vector3 p_point)
         {
-            Vector3 l_v = (p_otherBody != null ? p_otherBody.velocity : Vector3.zero) - (p_selfBody != null ? p_selfBody.velocity : Vector3.zero);
-            ContactPoint l_contact = new ContactPoint { point = p_point, normal = (p_self.transform.position - p_other.transform.position).normalized, thisCollider = p_self, otherCollider = p_other };
-            return new Collision { collider = p_other, rigidbody = p_otherBody, contacts = new[] { l_contact }, relativeVelocity = l_v };
+            ContactPoint l_contact = new ContactPoint { point = p_point };
+            return new Collision { collider = p_other, rigidbody = p_otherBody, contacts = new[] { l_contact } };
         }
 
         /// <summary>To every script of the collider's object, and of its rigidbody's object when that is another, disabled scripts too.</summary>
@@ -244,7 +202,6 @@ namespace UnityEngine
 
         #region Ray casts
         public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
         /// <summary>Every live collider whose world box the ray crosses within maxDistance, nearest first.</summary>
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
         {
@@ -253,16 +210,10 @@ namespace UnityEngine
             {
                 float l_distance;
                 if (Live(l_c) && (layerMask & (1 << l_c.gameObject.layer)) != 0 && Enter(ray, l_c.bounds, out l_distance) && l_distance <= maxDistance)
-                    l_hits.Add(new RaycastHit { collider = l_c, distance = l_distance, point = ray.GetPoint(l_distance), normal = -ray.direction });
+                    l_hits.Add(new RaycastHit { collider = l_c, distance = l_distance });
             }
             l_hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return l_hits.ToArray();
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit[] l_hits = RaycastAll(ray, maxDistance, layerMask);
-            hitInfo = l_hits.Length > 0 ? l_hits[0] : default(RaycastHit);
-            return l_hits.Length > 0;
         }
 
         /// <summary>Slab test: the distance along the ray where it enters the box (0 when it starts inside).</summary>

@@ -118,6 +118,10 @@ public class MenuTests : TestGame
         SeesNo("getNowButton");
         Assert.Equal(1, Saved("Player::Unlocked::DayOfTheDread"));
         Assert.Equal((int)Enums.GameSkin.DayOfTheDread, Saved("Player::Current::Skin"));
+
+        // Unlocked, the episode's menu has its own skin of the sprites.
+        Do("click newEpisodeButton0", "wait 3", "click newEpisodeButton1", "wait 3");
+        Sees("newGameButton", "sprite audioButtonSprite: " + Constants.Sprites.SOUND_ON + "_dotd");
     }
 
     [Fact]
