@@ -19,9 +19,10 @@ public class HairSprayProjectile : Projectile
             return;
         }
 
-        // create the chemical explosion
+        // create the chemical explosion, in a wrapper: DestroyBySpriteFrames destroys the parent in DayOfTheDread
         GameObject explosion = Instantiate(hitPrefab);
-        explosion.transform.SetParentAndReset(GameManager.ProjectileContainer);
+        explosion.transform.SetParentAndReset(new GameObject(hitPrefab.name).transform);
+        explosion.transform.parent.SetParentAndReset(GameManager.ProjectileContainer);
         explosion.transform.position = p_other.transform.position;
 
         DestroyBySpriteFrames(explosion);

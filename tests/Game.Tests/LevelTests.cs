@@ -168,6 +168,20 @@ public class LevelTests : TestGame
     }
 
     [Fact]
+    public void DayOfTheDreadPartnersHairSprayLeavesTheShotsInPlay()
+    {
+        Start(() => SaveInt("Player::CoinSaveLoadKey_DOTD_::MedalCount", 1500));
+        AppStore.SetApproveForTests(true);
+        Do("click newEpisodeButton1", "wait 3", "click getNowButton", "wait 1");
+        NewGame("campSelectSunnySmilesButton", 5);
+        IntoLevel();
+
+        // The partner's sprays hit for 20 seconds.
+        Assert.False(Until(() => GameManager.ProjectileContainer == null, 20f), "the shots' container went" + Screen());
+        Assert.DoesNotContain("Exception", Log.ToString());
+    }
+
+    [Fact]
     public void PauseHoldsTheGameResumesAndQuitsToTheMenu()
     {
         Start();
