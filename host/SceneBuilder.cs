@@ -63,6 +63,8 @@ public static class SceneBuilder
         // NGUI's UIRoot: one pixel is 2/768 world units, so the camera's 2 units are 768 pixels.
         l_root.transform.localScale = Vector3.one * (2f / 768f);
         Transform l_r = l_root.transform;
+        // The project's collision settings: shots fly through the buttons.
+        Physics.IgnoreLayerCollision(LayerMask.NameToLayer("UI"), LayerMask.NameToLayer("Projectile"), true);
         _prefabs = Inactive(Make("prefabs", l_r)).transform;
 
         // NGUI's UI camera: at the root's origin, clipping from -10 to 10 around the scene's plane.
@@ -121,10 +123,13 @@ public static class SceneBuilder
         return p_go;
     }
 
-    // A button as NGUI has it: sprite, collider, UIButton.
+    // A button as NGUI has it: sprite, collider, UIButton; tagged and layered "UI", so a press on it
+    // charges no shot and shots pass it.
     static GameObject Button(string p_name, Transform p_parent)
     {
         GameObject l_go = Make(p_name, p_parent);
+        l_go.tag = "UI";
+        l_go.layer = LayerMask.NameToLayer("UI");
         l_go.AddComponent<UISprite>();
         l_go.AddComponent<BoxCollider>();
         l_go.AddComponent<UIButton>();
