@@ -55,7 +55,7 @@ public static class SceneBuilder
 
     private static Transform _prefabs;
 
-    public static GameObject Build()
+    public static void Build()
     {
         GameObject l_root = new GameObject("UI Root");
         l_root.SetActive(false);
@@ -95,7 +95,6 @@ public static class SceneBuilder
         BuildGamePrefabs(l_gm);
 
         l_root.SetActive(true);
-        return l_root;
     }
 
     #region Helpers
@@ -143,19 +142,7 @@ public static class SceneBuilder
         return l_label;
     }
 
-    static UISprite Sprite(string p_name, Transform p_parent, string p_spriteName = null)
-    {
-        UISprite l_sprite = Make<UISprite>(p_name, p_parent);
-        l_sprite.spriteName = p_spriteName ?? p_name;
-        return l_sprite;
-    }
-
-    // A sprite with its animation on the same object.
-    static UISpriteAnimation Animated(string p_name, Transform p_parent, string p_prefix)
-    {
-        return Animate(Make(p_name, p_parent), p_prefix);
-    }
-
+    // A sprite with its animation on the object, for the sprites whose names the code builds on.
     static UISpriteAnimation Animate(GameObject p_go, string p_prefix)
     {
         UISprite l_sprite = p_go.GetComponent<UISprite>() ?? p_go.AddComponent<UISprite>();
@@ -275,7 +262,7 @@ public static class SceneBuilder
             Transform l_enemy = Prefab(kEnemies[i].Name);
             Enemy l_class = (Enemy)l_enemy.gameObject.AddComponent(kEnemies[i]);
             l_class.dataXML = Data("Enemies/" + kEnemies[i].Name);
-            l_class.spriteAnimation = Animated("sprite", l_enemy, "enemy_" + ((Enums.Enemy)i).ToString().ToLower() + "0");
+            l_class.spriteAnimation = Animate(Make("sprite", l_enemy), "enemy_" + ((Enums.Enemy)i).ToString().ToLower() + "0");
             l_class.sprite = l_class.spriteAnimation.GetComponent<UISprite>();
             l_enemy.gameObject.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 100f);
             Rigidbody l_body = l_enemy.gameObject.AddComponent<Rigidbody>();
@@ -394,7 +381,6 @@ public static class SceneBuilder
 
         l_shared.gameBackgroundSky = Make<UITexture>("gameBackgroundSky", l_t);
         l_shared.backgroundTween = Tween("backgroundTween", l_t);
-        l_shared.backgroundTween.to = new Vector3(-1024f, 0f, 0f);
         l_shared.gameBackground = Make<UITexture>("gameBackground", l_shared.backgroundTween.transform);
         l_shared.gameBackground2 = Make<UITexture>("gameBackground2", l_shared.backgroundTween.transform);
         l_shared.gameBackgroundLoading = Make<UITexture>("gameBackgroundLoading", l_t);
@@ -409,24 +395,14 @@ public static class SceneBuilder
         // The medal count sits at the top (its anchors put it left or right); medals fly to it.
         l_shared.medalCountObjects = At(Make("medalCountObjects", l_t), 0f, 360f).AddComponent<UIWidget>();
         Transform l_medals = l_shared.medalCountObjects.transform;
-        l_shared.medalCountLabel = Label("medalCountLabel", l_medals, "0");
-        l_shared.medalCountSprite = Sprite("medalCountSprite", l_medals, Constants.Sprites.Game.GOLD_MEDAL);
+        l_shared.medalCountLabel = Label("medalCountLabel", l_medals);
+        l_shared.medalCountSprite = Make<UISprite>("medalCountSprite", l_medals);
         l_shared.medalCountAnchor = Make<UIWidget>("medalCountAnchor", l_medals);
         l_shared.medalsEndPosition = Make("medalsEndPosition", l_shared.medalCountAnchor.transform).transform;
 
-        // The "game saved" notice waits above the screen and slides down into view.
         l_shared.gameSavedTween = Tween("gameSavedTween", l_t);
-        l_shared.gameSavedTween.from = new Vector3(0f, 450f, 0f);
-        l_shared.gameSavedTween.to = new Vector3(0f, 330f, 0f);
-        l_shared.gameSavedTween.transform.localPosition = l_shared.gameSavedTween.from;
-
         l_shared.bouyContianer = Make<BuoyContainer>("bouyContianer", l_t);
-        l_shared.bouyContianer.buoys = Many("buoy", l_shared.bouyContianer.transform, 2);
-        foreach (GameObject l_buoy in l_shared.bouyContianer.buoys)
-        {
-            l_buoy.AddComponent<UISprite>();
-            l_buoy.SetActive(false);
-        }
+        l_shared.bouyContianer.gameObject.SetActive(false);
 
         l_shared.gameBlocker = Inactive(Make("gameBlocker", l_t));
         l_shared.gameBlocker.AddComponent<BoxCollider>().size = new Vector3(1024f, 768f, 1f);
@@ -450,8 +426,7 @@ public static class SceneBuilder
         // The ground the drops land on (Drop removes their body on touching "Floor").
         At(Make("Floor", l_t), 0f, -360f).AddComponent<BoxCollider>().size = new Vector3(2048f, 40f, 100f);
 
-        p_gm.crosshair = Make("crosshair", l_t);
-        p_gm.crosshair.AddComponent<UISprite>().spriteName = "crosshair";
+        p_gm.crosshair = Make<UISprite>("crosshair", l_t).gameObject;
         p_gm.crosshair.AddComponent<CrosshairController>();
 
         // Where the power-up animations play; each starts hidden.
@@ -470,14 +445,14 @@ public static class SceneBuilder
         l_slot.gameObject.AddComponent<UIWidget>();
         l_slot.gameObject.AddComponent<BoxCollider>();
         p_wm.inGamePowerupSlot.button = l_slot.gameObject.AddComponent<UIButton>();
-        p_wm.inGamePowerupSlot.backgroundSprite = Sprite("backgroundSprite", l_slot);
-        p_wm.inGamePowerupSlot.powerupSprite = Sprite("powerupSprite", l_slot);
+        p_wm.inGamePowerupSlot.backgroundSprite = Make<UISprite>("backgroundSprite", l_slot);
+        p_wm.inGamePowerupSlot.powerupSprite = Make<UISprite>("powerupSprite", l_slot);
         p_wm.inGameWeaponSlots = new InGameWeaponSlot[5];
         for (int i = 0; i < 5; i++)
         {
             InGameWeaponSlot l_weaponSlot = At(Button("inGameWeaponSlot" + i, p_gm.gameUIContainer), 100f * i - 200f, -330f).AddComponent<InGameWeaponSlot>();
             l_weaponSlot.button = l_weaponSlot.GetComponent<UIButton>();
-            l_weaponSlot.icon = Sprite("icon", l_weaponSlot.transform);
+            l_weaponSlot.icon = Make<UISprite>("icon", l_weaponSlot.transform);
             l_weaponSlot.ammoLabel = Label("ammoLabel", l_weaponSlot.transform);
             l_weaponSlot.noAmmoAlert = Inactive(Label("noAmmoAlert", l_weaponSlot.transform, "NO AMMO").gameObject);
             p_wm.inGameWeaponSlots[i] = l_weaponSlot;
@@ -514,11 +489,11 @@ public static class SceneBuilder
             TestPlayer l_player = At(Make("player", l_side), 420f * l_sign, -150f).AddComponent<TestPlayer>();
             l_player.transform.localScale = l_facing;
             l_player.powerMeter = Make<UISlider>("powerMeter", p_gm.chargebarContainers[c].transform);
-            l_player.powerMeterBackground = Sprite("powerMeterBackground", p_gm.chargebarContainers[c].transform);
+            l_player.powerMeterBackground = Make<UISprite>("powerMeterBackground", p_gm.chargebarContainers[c].transform);
             p_gm.players[c] = l_player;
             p_gm.playerWeaponTransforms[c] = Make("playerWeaponTransform", l_player.transform).transform;
             p_gm.playerSpriteAnchors[c] = Make("playerSpriteAnchor", p_gm.playerWeaponTransforms[c]).transform;
-            p_gm.playerSpriteAnimations[c] = Animated("playerSprite", p_gm.playerSpriteAnchors[c], "player");
+            p_gm.playerSpriteAnimations[c] = Make<UISpriteAnimation>("playerSprite", p_gm.playerSpriteAnchors[c]);
             p_gm.playerSprites[c] = p_gm.playerSpriteAnimations[c].GetComponent<UISprite>();
             p_gm.playerShotStartings[c] = Make("playerShotStarting", p_gm.playerWeaponTransforms[c]).transform;
 
@@ -528,10 +503,10 @@ public static class SceneBuilder
             l_partner.minPower = 0.25f;
             l_partner.shotDelay = 1.5f;
             l_partner.powerMeter = Make<UISlider>("powerMeter", l_partner.transform);
-            l_partner.powerMeterBackground = Sprite("powerMeterBackground", l_partner.transform);
+            l_partner.powerMeterBackground = Make<UISprite>("powerMeterBackground", l_partner.transform);
             p_gm.partnerTransforms[c] = l_partner.transform;
             Transform l_partnerAnchor = Make("partnerSpriteAnchor", l_partner.transform).transform;
-            p_gm.partnerSpriteAnimations[c] = Animated("partnerSprite", l_partnerAnchor, "partner");
+            p_gm.partnerSpriteAnimations[c] = Make<UISpriteAnimation>("partnerSprite", l_partnerAnchor);
             p_gm.partnerSprites[c] = p_gm.partnerSpriteAnimations[c].GetComponent<UISprite>();
             p_gm.partnerShotStartings[c] = Make("partnerShotStarting", l_partnerAnchor).transform;
             if (c == (int)Enums.Camp.SUNNY_SMILES)
@@ -546,9 +521,9 @@ public static class SceneBuilder
                 p_gm.partnerCollider = l_box;
             }
 
-            p_gm.campDoorSprites[c] = Sprite("campDoor", At(Make("campDoorHolder", l_side), 330f * l_sign, -190f).transform);
+            p_gm.campDoorSprites[c] = Make<UISprite>("campDoor", l_side);
             p_gm.campDoors[c] = p_gm.campDoorSprites[c].transform;
-            p_gm.campCabinSprites[c] = Sprite("campCabin", l_side);
+            p_gm.campCabinSprites[c] = Make<UISprite>("campCabin", l_side);
             p_gm.CampFlagPoleSprites[c] = Make<UITexture>("campFlagPole", l_side);
 
             // The flag heights (flagTops/flagBottoms) are world units: the flag sits under a holder
@@ -556,7 +531,7 @@ public static class SceneBuilder
             Transform l_flagHolder = Make("flagHolder", l_side).transform;
             l_flagHolder.localScale = Vector3.one * 384f;
             p_gm.flagAnchors[c] = At(Make("flagAnchor", l_flagHolder), 1.1f * l_sign, p_gm.flagTops[c]).transform;
-            p_gm.flagAnimation[c] = Animated("flagAnimation", p_gm.flagAnchors[c], "flag");
+            p_gm.flagAnimation[c] = Make<UISpriteAnimation>("flagAnimation", p_gm.flagAnchors[c]);
         }
         p_screen.sunnySmilesObjects.SetActive(false);
     }
@@ -570,24 +545,23 @@ public static class SceneBuilder
         return l_powerups;
     }
 
-    static GameManager.PowerupStruct PowerupSprites(Transform p_parent, string p_names)
+    static GameManager.PowerupStruct PowerupSprites(Transform p_parent)
     {
         // Templates the power-up slot plays in the parents above: raise flag, freeze, kill all.
-        string[] l_names = p_names.Split(' ');
         GameManager.PowerupStruct l_powerups = new GameManager.PowerupStruct();
-        l_powerups.raisingFlag = PowerupSprite("raisingFlag", p_parent, l_names[0]);
-        l_powerups.freezing = PowerupSprite("freezing", p_parent, l_names[1]);
-        l_powerups.killAll = PowerupSprite("killAll", p_parent, l_names[2]);
+        l_powerups.raisingFlag = PowerupSprite("raisingFlag", p_parent);
+        l_powerups.freezing = PowerupSprite("freezing", p_parent);
+        l_powerups.killAll = PowerupSprite("killAll", p_parent);
         return l_powerups;
     }
 
-    static GameObject PowerupSprite(string p_name, Transform p_parent, string p_prefix)
+    static GameObject PowerupSprite(string p_name, Transform p_parent)
     {
-        GameObject l_go = Make(p_name, p_parent);
-        PowerupSprite l_powerup = l_go.AddComponent<PowerupSprite>();
-        Serialized(l_powerup, "spriteAnimation", Animate(l_go, "powup_" + p_prefix + "_"));
-        Serialized(l_powerup, "sprite", l_go.GetComponent<UISprite>());
-        return l_go;
+        UISpriteAnimation l_animation = Make<UISpriteAnimation>(p_name, p_parent);
+        PowerupSprite l_powerup = l_animation.gameObject.AddComponent<PowerupSprite>();
+        Serialized(l_powerup, "spriteAnimation", l_animation);
+        Serialized(l_powerup, "sprite", l_animation.GetComponent<UISprite>());
+        return l_animation.gameObject;
     }
 
     static GameObject Drop<T>(string p_name) where T : Drop
@@ -595,7 +569,7 @@ public static class SceneBuilder
         // A pickup: its class, a falling body and a trigger the finger can hit.
         GameObject l_go = Prefab(p_name).gameObject;
         l_go.tag = "Pickup";
-        l_go.AddComponent<T>().dropSprite = Sprite("dropSprite", l_go.transform);
+        l_go.AddComponent<T>().dropSprite = Make<UISprite>("dropSprite", l_go.transform);
         l_go.AddComponent<Rigidbody>();
         BoxCollider l_box = l_go.AddComponent<BoxCollider>();
         l_box.size = new Vector3(60f, 60f, 100f);
@@ -613,10 +587,10 @@ public static class SceneBuilder
         p_gm.sunnySmilesLevelCompletePrefab = LevelOverAnimation("sunnySmilesLevelCompletePrefab");
         p_gm.levelFailedPrefab = LevelOverAnimation("levelFailedPrefab");
 
-        p_gm.defaultPowerups.lakeBottom = PowerupSprites(Prefab("defaultPowerupsLakeBottom"), "gretchen armand slimey");
-        p_gm.defaultPowerups.sunnySmiles = PowerupSprites(Prefab("defaultPowerupsSunnySmiles"), "ironbutt hypnoteddy robosquirt");
-        p_gm.dayOfTheDreadPowerups.lakeBottom = PowerupSprites(Prefab("dayOfTheDreadPowerupsLakeBottom"), "sawyer gretchen animarmy");
-        p_gm.dayOfTheDreadPowerups.sunnySmiles = PowerupSprites(Prefab("dayOfTheDreadPowerupsSunnySmiles"), "hoversquat shenaniganbot dirtpedo");
+        p_gm.defaultPowerups.lakeBottom = PowerupSprites(Prefab("defaultPowerupsLakeBottom"));
+        p_gm.defaultPowerups.sunnySmiles = PowerupSprites(Prefab("defaultPowerupsSunnySmiles"));
+        p_gm.dayOfTheDreadPowerups.lakeBottom = PowerupSprites(Prefab("dayOfTheDreadPowerupsLakeBottom"));
+        p_gm.dayOfTheDreadPowerups.sunnySmiles = PowerupSprites(Prefab("dayOfTheDreadPowerupsSunnySmiles"));
     }
 
     static GameObject LevelOverAnimation(string p_name)
@@ -624,7 +598,6 @@ public static class SceneBuilder
         Transform l_t = Prefab(p_name);
         l_t.gameObject.AddComponent<UIWidget>();
         l_t.gameObject.AddComponent<LevelCompleteNotification>();
-        Animated("animation", l_t, p_name);
         return l_t.gameObject;
     }
     #endregion
@@ -668,7 +641,7 @@ public static class SceneBuilder
 
     static UISprite PageDot(string p_name, Transform p_parent)
     {
-        UISprite l_dot = Sprite(p_name, p_parent, Constants.Sprites.PAGEDOT_OFF);
+        UISprite l_dot = Make<UISprite>(p_name, p_parent);
         l_dot.gameObject.AddComponent<BoxCollider>();
         return l_dot;
     }
@@ -701,7 +674,7 @@ public static class SceneBuilder
         l_failed.blinkEyes = Many("blinkEyes", l_f, 2);
         l_failed.defaultObjSkins = Many("defaultObjSkins", l_f, 1);
         l_failed.dotdObjSkins = Many("dotdObjSkins", l_f, 1);
-        l_failed.headerSprite = Sprite("headerSprite", l_f, "hdr_levellose_lkbtm");
+        l_failed.headerSprite = Make<UISprite>("headerSprite", l_f);
         l_failed.decoration = Inactive(Make("decoration", l_f)).AddComponent<UITextureSwitcher>();
 
         GameOverScreenController l_over = Inactive(Make("gameCompleteObjects", l_t)).AddComponent<GameOverScreenController>();
@@ -759,7 +732,7 @@ public static class SceneBuilder
         p_screen.logoGame = Make("logoGame", l_t);
         p_screen.logosDread = Many("logosDread", l_t, 2);
         p_screen.blinkEyes = Many("blinkEyes", l_t, 2);
-        p_screen.blinkSpriteEyes = new[] { Animated("blinkSpriteEyes0", l_t, "eyes_blink") };
+        p_screen.blinkSpriteEyes = new[] { Make<UISpriteAnimation>("blinkSpriteEyes0", l_t) };
         p_screen.defaultCharacters = Characters("defaultCharacters", l_t);
         p_screen.dotdCharacters = Characters("dotdCharacters", l_t);
     }
@@ -828,7 +801,7 @@ public static class SceneBuilder
         StoreWeaponSlot l_slot = Button(p_name, p_parent).AddComponent<StoreWeaponSlot>();
         Transform l_t = l_slot.transform;
         l_slot.button = l_slot.GetComponent<UIButton>();
-        l_slot.icon = Sprite("icon", l_t);
+        l_slot.icon = Make<UISprite>("icon", l_t);
         l_slot.nameLabel = Label("nameLabel", l_t);
         l_slot.levelLabel = Label("levelLabel", l_t);
         l_slot.descriptionLabel = Label("descriptionLabel", l_t);

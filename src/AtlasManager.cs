@@ -3,15 +3,15 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Loads and unloads the NGUI atlases and fonts each screen needs. The art is not shipped, so each
-/// one is a blank NGUI asset named after its order. Each is kept with the folder it was loaded for
-/// (the skin's folder, or the shared one when p_shared is set): loading it again for the same
-/// folder does nothing, loading it for another skin replaces it, unloading drops it.
+/// one is a blank NGUI asset named after the folder it was loaded from (the skin's folder, or the
+/// shared one when p_shared is set) and its order: loading it again from the same folder does
+/// nothing, loading it for another skin replaces it, unloading drops it.
 /// </summary>
 public static class AtlasManager
 {
-    private static Dictionary<Enums.AtlasOrder, KeyValuePair<string, UIAtlas>> _atlases = new Dictionary<Enums.AtlasOrder, KeyValuePair<string, UIAtlas>>();
-    private static Dictionary<Enums.FontImageAtlasOrder, KeyValuePair<string, UIAtlas>> _fontImageAtlases = new Dictionary<Enums.FontImageAtlasOrder, KeyValuePair<string, UIAtlas>>();
-    private static Dictionary<Enums.FontOrder, KeyValuePair<string, UIFont>> _fonts = new Dictionary<Enums.FontOrder, KeyValuePair<string, UIFont>>();
+    private static Dictionary<Enums.AtlasOrder, UIAtlas> _atlases = new Dictionary<Enums.AtlasOrder, UIAtlas>();
+    private static Dictionary<Enums.FontImageAtlasOrder, UIAtlas> _fontImageAtlases = new Dictionary<Enums.FontImageAtlasOrder, UIAtlas>();
+    private static Dictionary<Enums.FontOrder, UIFont> _fonts = new Dictionary<Enums.FontOrder, UIFont>();
 
     #region Atlases
 
@@ -54,32 +54,30 @@ public static class AtlasManager
         return p_shared ? Constants.GetResourcesSharedFolder() : Constants.GetResourcesSkinFolder(p_skin);
     }
 
-    private static T Load<K, T>(Dictionary<K, KeyValuePair<string, T>> p_loaded, K p_order, string p_folder) where T : MonoBehaviour
+    private static T Load<K, T>(Dictionary<K, T> p_loaded, K p_order, string p_folder) where T : MonoBehaviour
     {
-        KeyValuePair<string, T> l_entry;
+        string l_path = p_folder + p_order;
+        T l_asset;
         // An asset destroyed with the scene counts as not loaded.
-        if (p_loaded.TryGetValue(p_order, out l_entry) && l_entry.Value != null && l_entry.Key == p_folder)
+        if (p_loaded.TryGetValue(p_order, out l_asset) && l_asset != null && l_asset.name == l_path)
         {
-            return l_entry.Value;
+            return l_asset;
         }
         Unload(p_loaded, p_order);
 
-        T l_asset = new GameObject(p_order.ToString()).AddComponent<T>();
-        p_loaded[p_order] = new KeyValuePair<string, T>(p_folder, l_asset);
+        l_asset = new GameObject(l_path).AddComponent<T>();
+        p_loaded[p_order] = l_asset;
         return l_asset;
     }
 
-    private static void Unload<K, T>(Dictionary<K, KeyValuePair<string, T>> p_loaded, K p_order) where T : MonoBehaviour
+    private static void Unload<K, T>(Dictionary<K, T> p_loaded, K p_order) where T : MonoBehaviour
     {
-        KeyValuePair<string, T> l_entry;
-        if (p_loaded.TryGetValue(p_order, out l_entry))
+        T l_asset;
+        if (p_loaded.TryGetValue(p_order, out l_asset) && l_asset != null)
         {
-            if (l_entry.Value != null)
-            {
-                Object.Destroy(l_entry.Value.gameObject);
-            }
-            p_loaded.Remove(p_order);
+            Object.Destroy(l_asset.gameObject);
         }
+        p_loaded.Remove(p_order);
     }
 
     #endregion

@@ -5,40 +5,22 @@ using System.Collections;
 /// The buoys floating on the Lake Bottom Day of the Dread background. Enable and Disable fade them
 /// in or out; the caller yields on the result to wait for the fade.
 /// </summary>
+[RequireComponent(typeof(UIWidget))]
 public class BuoyContainer : MonoBehaviour
 {
     private const float kFadeTime = 0.25f;
 
-    public GameObject[] buoys;
-
     public IEnumerator Enable()
     {
-        return Fade(1f);
+        gameObject.SetActive(true);
+        TweenAlpha.Begin(gameObject, kFadeTime, 1f);
+        yield return new WaitForSeconds(kFadeTime);
     }
 
     public IEnumerator Disable()
     {
-        return Fade(0f);
-    }
-
-    private IEnumerator Fade(float p_alpha)
-    {
-        foreach (GameObject l_buoy in buoys)
-        {
-            if (p_alpha > 0f)
-            {
-                l_buoy.SetActive(true);
-            }
-            TweenAlpha.Begin(l_buoy, kFadeTime, p_alpha);
-        }
+        TweenAlpha.Begin(gameObject, kFadeTime, 0f);
         yield return new WaitForSeconds(kFadeTime);
-
-        if (p_alpha == 0f)
-        {
-            foreach (GameObject l_buoy in buoys)
-            {
-                l_buoy.SetActive(false);
-            }
-        }
+        gameObject.SetActive(false);
     }
 }

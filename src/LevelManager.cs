@@ -242,12 +242,13 @@ public class LevelManager : MonoBehaviour
     public static void NextLevel()
     {
         GameManager.CurrentLevel++;
-        GameManager.CurrentWave = 0;
     }
 
+    /// <summary>
+    /// The level stays the current one, and StartLevel begins it again from its first wave.
+    /// </summary>
     public static void RestartLevel()
     {
-        GameManager.CurrentWave = 0;
     }
 
     public static void TrackGameOver()

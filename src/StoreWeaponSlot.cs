@@ -26,7 +26,7 @@ public class StoreWeaponSlot : MonoBehaviour
     /// <summary>
     /// The slots are filled before the saved weapons are restored, so each shows its weapon anew.
     /// </summary>
-    private void OnEnable()
+    public void OnEnable()
     {
         if (_weapon != null) AssignWeapon(_weapon, _weaponID);
     }

@@ -9,12 +9,7 @@ public class UISpriteScroller : MonoBehaviour
     public float speed = 10f;
     public float width = 1024f;
 
-    private bool _scrolling;
-
-    public void Start()
-    {
-        StartScroll();
-    }
+    private bool _scrolling = true;
 
     public void StartScroll()
     {

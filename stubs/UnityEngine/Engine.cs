@@ -11,11 +11,12 @@ namespace UnityEngine
     {
         static readonly List<GameObject> s_objects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
+        static readonly List<MonoBehaviour> s_watchers = new List<MonoBehaviour>();
         internal static readonly List<Collider> s_colliders = new List<Collider>();
         internal static readonly List<Rigidbody> s_bodies = new List<Rigidbody>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<GameObject, bool> s_visible = new Dictionary<GameObject, bool>();
+        static readonly HashSet<GameObject> s_visible = new HashSet<GameObject>();
 
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IEnumerable<GameObject> Objects
@@ -64,6 +65,7 @@ namespace UnityEngine
                 if (!l_go._destroyed && l_go.transform._parent == null) DestroyNow(l_go);
             s_objects.Clear();
             s_behaviours.Clear();
+            s_watchers.Clear();
             s_colliders.Clear();
             s_bodies.Clear();
             s_coroutines.Clear();
@@ -96,7 +98,12 @@ namespace UnityEngine
         internal static void Register(GameObject p_go) { s_objects.Add(p_go); }
         internal static void Register(Component p_component)
         {
-            if (p_component is MonoBehaviour) s_behaviours.Add((MonoBehaviour)p_component);
+            MonoBehaviour l_mb = p_component as MonoBehaviour;
+            if (l_mb != null)
+            {
+                s_behaviours.Add(l_mb);
+                if (Lookup(l_mb.GetType(), "OnBecameVisible", false) != null || Lookup(l_mb.GetType(), "OnBecameInvisible", false) != null) s_watchers.Add(l_mb);
+            }
             else if (p_component is Collider) s_colliders.Add((Collider)p_component);
             else if (p_component is Rigidbody) s_bodies.Add((Rigidbody)p_component);
         }
@@ -124,7 +131,7 @@ namespace UnityEngine
                 p_mb._onEnabled = l_live;
                 Send(p_mb, l_live ? "OnEnable" : "OnDisable", null);
             }
-            if (!l_active) StopCoroutines(p_mb, c => true);
+            if (!l_active) StopCoroutines(p_mb);
         }
 
         internal static void QueueDestroy(Object p_object, float p_time) { s_destroys.Add(new KeyValuePair<Object, float>(p_object, p_time)); }
@@ -136,6 +143,7 @@ namespace UnityEngine
             foreach (Object l_object in l_due) DestroyNow(l_object);
             s_objects.RemoveAll(o => o._destroyed);
             s_behaviours.RemoveAll(o => o._destroyed);
+            s_watchers.RemoveAll(o => o._destroyed);
             s_colliders.RemoveAll(o => o._destroyed);
             s_bodies.RemoveAll(o => o._destroyed);
         }
@@ -144,35 +152,31 @@ namespace UnityEngine
         internal static void DestroyNow(Object p_object)
         {
             if (p_object._destroyed) return;
-            if (p_object is GameObject)
+            if (p_object is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
+            GameObject l_go = p_object as GameObject;
+            MonoBehaviour[] l_scripts = l_go != null ? l_go.GetComponentsInChildren<MonoBehaviour>(true)
+                : p_object is MonoBehaviour ? new[] { (MonoBehaviour)p_object } : new MonoBehaviour[0];
+            foreach (MonoBehaviour l_mb in l_scripts)
+                if (l_mb._onEnabled) { l_mb._onEnabled = false; Send(l_mb, "OnDisable", null); }
+            foreach (MonoBehaviour l_mb in l_scripts)
             {
-                GameObject l_go = (GameObject)p_object;
-                MonoBehaviour[] l_scripts = l_go.GetComponentsInChildren<MonoBehaviour>(true);
-                foreach (MonoBehaviour l_mb in l_scripts)
-                    if (l_mb._onEnabled) { l_mb._onEnabled = false; Send(l_mb, "OnDisable", null); }
-                foreach (MonoBehaviour l_mb in l_scripts)
-                    if (l_mb._awoken && !l_mb._destroyed) Send(l_mb, "OnDestroy", null);
-                if (l_go._destroyed) return;
-                Transform l_t = l_go.transform;
-                if (l_t._parent != null) { l_t._parent._children.Remove(l_t); l_t._parent = null; }
-                foreach (Transform l_each in l_go.GetComponentsInChildren<Transform>(true))
-                {
-                    l_each.gameObject._destroyed = true;
-                    foreach (Component l_c in l_each.gameObject._components) l_c._destroyed = true;
-                }
-                foreach (MonoBehaviour l_mb in l_scripts) StopCoroutines(l_mb, c => true);
+                if (l_mb._awoken && !l_mb._destroyed) Send(l_mb, "OnDestroy", null);
+                StopCoroutines(l_mb);
             }
-            else if (p_object is Transform) Debug.LogError("Destroying the transform component is not permitted.");
-            else if (p_object is Component)
+            if (p_object._destroyed) return;
+            if (l_go == null)
             {
-                MonoBehaviour l_mb = p_object as MonoBehaviour;
-                if (l_mb != null && l_mb._onEnabled) { l_mb._onEnabled = false; Send(l_mb, "OnDisable", null); }
-                if (l_mb != null && l_mb._awoken) Send(l_mb, "OnDestroy", null);
-                if (l_mb != null) StopCoroutines(l_mb, c => true);
-                ((Component)p_object).gameObject._components.Remove((Component)p_object);
+                if (p_object is Component) ((Component)p_object).gameObject._components.Remove((Component)p_object);
                 p_object._destroyed = true;
+                return;
             }
-            else p_object._destroyed = true;
+            Transform l_t = l_go.transform;
+            if (l_t._parent != null) { l_t._parent._children.Remove(l_t); l_t._parent = null; }
+            foreach (Transform l_each in l_go.GetComponentsInChildren<Transform>(true))
+            {
+                l_each.gameObject._destroyed = true;
+                foreach (Component l_c in l_each.gameObject._components) l_c._destroyed = true;
+            }
         }
         #endregion
 
@@ -229,10 +233,10 @@ namespace UnityEngine
             return l_co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour p_mb, Predicate<Coroutine> p_which)
+        internal static void StopCoroutines(MonoBehaviour p_mb)
         {
             foreach (Coroutine l_co in s_coroutines)
-                if (l_co._owner == (object)p_mb && !l_co._done && p_which(l_co))
+                if (l_co._owner == (object)p_mb && !l_co._done)
                     for (Coroutine l_c = l_co; l_c != null; l_c = l_c._nested) l_c._done = true;
         }
 
@@ -283,20 +287,17 @@ namespace UnityEngine
         static void Visibility()
         {
             HashSet<GameObject> l_seen = new HashSet<GameObject>();
-            foreach (MonoBehaviour l_mb in s_behaviours.ToArray())
+            foreach (MonoBehaviour l_mb in s_watchers.ToArray())
             {
                 GameObject l_go = l_mb.gameObject;
-                if (l_mb._destroyed || !l_mb._awoken || !l_go.activeInHierarchy || l_seen.Contains(l_go)) continue;
-                if (Lookup(l_mb.GetType(), "OnBecameVisible", false) == null && Lookup(l_mb.GetType(), "OnBecameInvisible", false) == null) continue;
-                l_seen.Add(l_go);
+                if (l_mb._destroyed || !l_mb._awoken || !l_go.activeInHierarchy || !l_seen.Add(l_go)) continue;
                 Vector3 l_view = Camera.main.WorldToViewportPoint(l_go.transform.position);
-                bool l_visible = l_view.x >= 0 && l_view.x <= 1 && l_view.y >= 0 && l_view.y <= 1, l_was;
-                s_visible.TryGetValue(l_go, out l_was);
-                if (l_visible == l_was) continue;
-                s_visible[l_go] = l_visible;
+                bool l_visible = l_view.x >= 0 && l_view.x <= 1 && l_view.y >= 0 && l_view.y <= 1;
+                if (l_visible == s_visible.Contains(l_go)) continue;
+                if (l_visible) s_visible.Add(l_go); else s_visible.Remove(l_go);
                 l_go.SendMessage(l_visible ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
             }
-            foreach (GameObject l_go in new List<GameObject>(s_visible.Keys)) if (!l_seen.Contains(l_go)) s_visible.Remove(l_go);
+            s_visible.IntersectWith(l_seen);
         }
     }
 
@@ -354,9 +355,9 @@ namespace UnityEngine
             realtimeSinceStartup += p_unscaled;
         }
 
+        // frameCount goes on, as over a scene load in Unity, where the scripts' statics outlive the scene too.
         internal static void Reset()
         {
-            frameCount = 0;
             deltaTime = unscaledDeltaTime = smoothDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
             s_timeScale = 1f;
         }

@@ -109,7 +109,7 @@ namespace UnityEngine
             if (!Receive(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        bool Receive(string p_method, object p_value)
+        internal bool Receive(string p_method, object p_value)
         {
             bool l_received = false;
             if (activeInHierarchy)
@@ -182,7 +182,7 @@ namespace UnityEngine
         [NonSerialized] internal bool _awoken, _started, _onEnabled;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class Transform : Component, IEnumerable

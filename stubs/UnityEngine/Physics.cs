@@ -153,7 +153,9 @@ namespace UnityEngine
             HashSet<(Collider, Collider)> l_now = new HashSet<(Collider, Collider)>();
             List<KeyValuePair<int, int>> l_started = new List<KeyValuePair<int, int>>();
             for (int l_i = 0; l_i < l_live.Count; l_i++)
-                for (int l_j = 0; (object)l_rbs[l_i] != null && l_j < l_live.Count; l_j++)
+            {
+                if ((object)l_rbs[l_i] == null) continue;
+                for (int l_j = 0; l_j < l_live.Count; l_j++)
                 {
                     Collider a = l_live[l_i], b = l_live[l_j];
                     Rigidbody l_ra = l_rbs[l_i], l_rb = l_rbs[l_j];
@@ -166,6 +168,7 @@ namespace UnityEngine
                     l_now.Add(l_pair);
                     if (!s_contacts.Contains(l_pair)) l_started.Add(new KeyValuePair<int, int>(l_i, l_j));
                 }
+            }
             s_contacts = l_now;
             foreach (KeyValuePair<int, int> l_p in l_started)
             {
@@ -194,10 +197,8 @@ namespace UnityEngine
         {
             if (p_collider._destroyed) return;
             GameObject l_go = p_collider.gameObject;
-            foreach (GameObject l_target in new[] { l_go, p_body != null && p_body.gameObject != l_go ? p_body.gameObject : null })
-                if (l_target != null && l_target.activeInHierarchy)
-                    foreach (Component l_c in l_target._components.ToArray())
-                        if (l_c is MonoBehaviour && !l_c._destroyed) Engine.Send((MonoBehaviour)l_c, p_message, p_value);
+            l_go.Receive(p_message, p_value);
+            if (p_body != null && p_body.gameObject != l_go) p_body.gameObject.Receive(p_message, p_value);
         }
 
         #region Ray casts

@@ -29,10 +29,11 @@ public class LevelOverTests : TestGame
         Do("click doneButton", "wait 2");
         Sees("label levelLabel: LEVEL 02");
 
-        // The camp's last level, from a save.
+        // The camp's last level, from a save; its file sets it at night.
         Start(() => SaveCamp("SUNNY_SMILES", 2, 0));
         Do("click sunnySmilesButton", "wait 2");
         IntoLevel();
+        Sees("texture gameBackground: bg_game_snysmls_night");
         // Each enemy that shows is wiped out with a destroy-all powerup.
         Assert.True(Until(() =>
         {
@@ -41,7 +42,7 @@ public class LevelOverTests : TestGame
                 WeaponManager.PickupPowerup(Enums.Powerup.SQUIRT);
                 Do("click inGamePowerupSlot");
             }
-            return Look().Contains("levelOverPanel");
+            return Program.Look().Contains("levelOverPanel");
         }, 200f), "no level over" + Screen());
         Do("wait 1", "click levelOverPanel/continueButton", "wait 2");
         Sees("levelOverPanel", "mainButton");

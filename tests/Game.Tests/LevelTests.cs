@@ -85,6 +85,7 @@ public class LevelTests : TestGame
         Assert.True(WaitFor("newEnemyScreen", 8f, false));
         Do("wait 0.5");
         Sees("label nameLabel: Rat", "TAP TO CONTINUE");
+        SeesNo("pauseButton");
         Assert.True(GameManager.IsPaused);
         Assert.Equal(4, GameManager.RemainingWaveEnemies);
         Vector3 l_at = Enemies()[0].transform.position;
@@ -93,9 +94,11 @@ public class LevelTests : TestGame
 
         Do("press 900 700", "release 900 700", "wait 1");
         SeesNo("newEnemyScreen");
+        Sees("pauseButton");
         Assert.NotEqual(l_at, Enemies()[0].transform.position);
 
-        Assert.True(WaitFor("label nameLabel: Spider", 60f));
+        // Each kind is introduced once: the other rats just come, then the spider's intro shows.
+        Assert.True(WaitFor("label nameLabel: Spider", 60f, false));
         Assert.Equal(1, GameManager.CurrentWave);
         Assert.Equal(3, Enemies().Count(e => e is RatEnemy));
     }

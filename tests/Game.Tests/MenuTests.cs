@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,15 +26,17 @@ public class MenuTests : TestGame
     public void SoundButtonMutesAndUnmutes()
     {
         Start();
-        UISprite l_icon = Program.FindActive("audioButtonSprite").GetComponent<UISprite>();
+        AudioSource l_music = Camera.main.GetComponentsInChildren<AudioSource>().First(a => a.loop);
 
         Do("click audioButton");
         Assert.Equal(0f, NGUITools.soundVolume);
-        Assert.Equal(Constants.Sprites.SOUND_OFF, l_icon.spriteName);
+        Assert.Equal(0f, l_music.volume);
+        Sees("sprite audioButtonSprite: " + Constants.Sprites.SOUND_OFF);
 
         Do("click audioButton");
         Assert.Equal(1f, NGUITools.soundVolume);
-        Assert.Equal(Constants.Sprites.SOUND_ON, l_icon.spriteName);
+        Assert.Equal(1f, l_music.volume);
+        Sees("sprite audioButtonSprite: " + Constants.Sprites.SOUND_ON);
     }
 
     [Fact]
@@ -44,8 +47,7 @@ public class MenuTests : TestGame
         Sees("helpPanel", "pageDot2");
 
         Do("click pageDot2", "wait 1");
-        Assert.Equal(Constants.Sprites.PAGEDOT_ON, Program.FindActive("pageDot2").GetComponent<UISprite>().spriteName);
-        Assert.Equal(Constants.Sprites.PAGEDOT_OFF, Program.FindActive("pageDot0").GetComponent<UISprite>().spriteName);
+        Sees("pageDot0 [" + Constants.Sprites.PAGEDOT_OFF + "]", "pageDot2 [" + Constants.Sprites.PAGEDOT_ON + "]");
 
         Do("click helpPanel/backButton", "wait 1");
         Sees("panels: sharedUIPanel, mainPanel", "newGameButton");

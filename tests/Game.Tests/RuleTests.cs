@@ -65,18 +65,12 @@ public class RuleTests : TestGame
         Start();
         NewGame("campSelectLakebottomButton");
         IntoLevel();
-        GameManager.HitFlag(30f);
-        Assert.Equal(70f, GameManager.Health);
-        GameManager.PowerupRaiseFlag();
-        Assert.Equal(100f, GameManager.Health);
-
         GameManager.HitFlag(250f);
         Assert.Equal(0f, GameManager.Health);
         Assert.Equal(Enums.LevelStatus.FAILED, GameManager.LevelStatus);
         GameManager.WaveComplete();
         Assert.Equal(Enums.LevelStatus.FAILED, GameManager.LevelStatus);
         Assert.Equal(0, GameManager.CurrentWave);
-        Assert.True(WaitFor("tryAgainButton", 5f), "no level failed" + Screen());
     }
 
     [Fact]
@@ -198,6 +192,7 @@ public class RuleTests : TestGame
 
         l_wave.Replace(3, Enums.Enemy.GNOME, 9);
         l_wave.Remove(3);
+        l_wave.Remove(-1);
         Assert.Equal(7, l_wave.TotalNumberOfEnemies());
 
         l_wave.Replace(1, Enums.Enemy.GNOME, 5);

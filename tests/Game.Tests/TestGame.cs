@@ -63,23 +63,18 @@ public abstract class TestGame : IDisposable
         }
     }
 
-    protected static string Look()
-    {
-        return Program.Look();
-    }
-
     // The screen and the errors logged so far, for failure messages.
     protected string Screen()
     {
         string l_errors = string.Join("\n", Array.FindAll(Log.ToString().Split('\n'), l => l.Contains("Exception") || l.Contains("   at ")));
         string l_look;
-        try { l_look = Look(); } catch (Exception l_e) { l_look = l_e.Message + "\n"; }
+        try { l_look = Program.Look(); } catch (Exception l_e) { l_look = l_e.Message + "\n"; }
         return "\n--- screen:\n" + l_look + "--- errors:\n" + l_errors;
     }
 
     protected void Sees(params string[] p_texts)
     {
-        string l_look = Look();
+        string l_look = Program.Look();
         foreach (string l_text in p_texts)
         {
             Assert.True(l_look.Contains(l_text), "expected \"" + l_text + "\"" + Screen());
@@ -88,7 +83,7 @@ public abstract class TestGame : IDisposable
 
     protected void SeesNo(string p_text)
     {
-        Assert.False(Look().Contains(p_text), "did not expect \"" + p_text + "\"" + Screen());
+        Assert.False(Program.Look().Contains(p_text), "did not expect \"" + p_text + "\"" + Screen());
     }
 
     /// <summary>
@@ -96,7 +91,7 @@ public abstract class TestGame : IDisposable
     /// </summary>
     protected bool WaitFor(string p_text, float p_seconds, bool p_dismissIntros = true)
     {
-        return Until(() => Look().Contains(p_text), p_seconds, p_dismissIntros);
+        return Until(() => Program.Look().Contains(p_text), p_seconds, p_dismissIntros);
     }
 
     protected bool Until(Func<bool> p_done, float p_seconds, bool p_dismissIntros = true)
@@ -104,7 +99,7 @@ public abstract class TestGame : IDisposable
         for (float l_time = 0f; l_time < p_seconds; l_time += 0.25f)
         {
             if (p_done()) return true;
-            if (p_dismissIntros && Look().Contains("newEnemyScreen")) Do("wait 0.5", "press 900 700", "release 900 700");
+            if (p_dismissIntros && Program.Look().Contains("newEnemyScreen")) Do("wait 0.5", "press 900 700", "release 900 700");
             Do("wait 0.25");
         }
         return p_done();
