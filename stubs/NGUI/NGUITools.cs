@@ -5,31 +5,8 @@ using UnityEngine;
 
 static public class NGUITools
 {
-	static bool mLoaded = false;
-	static float mGlobalVolume = 1f;
-
-	/// <summary>Global sound volume, kept in PlayerPrefs under "Sound" as NGUI keeps it.</summary>
-	static public float soundVolume
-	{
-		get
-		{
-			if (!mLoaded)
-			{
-				mLoaded = true;
-				mGlobalVolume = PlayerPrefs.GetFloat("Sound", 1f);
-			}
-			return mGlobalVolume;
-		}
-		set
-		{
-			if (mGlobalVolume != value)
-			{
-				mLoaded = true;
-				mGlobalVolume = value;
-				PlayerPrefs.SetFloat("Sound", value);
-			}
-		}
-	}
+	/// <summary>The volume sounds play at: 1 until set; AudioManager sets it at start and on mute.</summary>
+	static public float soundVolume { get; set; } = 1f;
 
 	/// <summary>A random integer from min to max, both included.</summary>
 	static public int RandomRange(int min, int max)

@@ -37,6 +37,12 @@ public class MenuTests : TestGame
         Assert.Equal(1f, NGUITools.soundVolume);
         Assert.Equal(1f, l_music.volume);
         Sees("sprite audioButtonSprite: " + Constants.Sprites.SOUND_ON);
+
+        // A mute is not kept across a restart: sound comes back at the level from before it.
+        Do("click audioButton", "quit");
+        Start();
+        Assert.Equal(1f, NGUITools.soundVolume);
+        Sees("sprite audioButtonSprite: " + Constants.Sprites.SOUND_ON);
     }
 
     [Fact]
