@@ -155,6 +155,8 @@ public class LevelManager : MonoBehaviour
             WereChickenEnemy.NewGame();
             GameManager.ResetCurrentCamp();
         }
+        // Known before the level's store and loading screen, which show its day or night.
+        GameManager.IsDayTime = CurrentLevelData.DuringTheDay;
         // The camp starts with its first weapon; the game screen switches back to the one held.
         WeaponManager.SwitchTo(p_camp == Enums.Camp.LAKEBOTTOM ? Enums.Weapon.MARSHMALLOW_SLINGSHOT : Enums.Weapon.GREEN_GOO_SLINGSHOT);
 
@@ -182,11 +184,12 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The store's Done: readies the level, then spawns its first wave once the loading screen has closed.
+    /// The store's Done: readies the level, rid of what an earlier one left, then spawns its first
+    /// wave once the loading screen has closed.
     /// </summary>
     public static void StartLevel()
     {
-        GameManager.IsDayTime = CurrentLevelData.DuringTheDay;
+        GameManager.ClearContainers();
         GameManager.RaiseFlag();
         WeaponManager.SetupPartner();
         GameManager.CurrentWave = 0;
@@ -242,6 +245,11 @@ public class LevelManager : MonoBehaviour
     public static void NextLevel()
     {
         GameManager.CurrentLevel++;
+        // Past the last level the camp is reset and no level follows.
+        if (GameManager.CurrentLevel < Instance.Levels(DefendingCamp).Count)
+        {
+            GameManager.IsDayTime = CurrentLevelData.DuringTheDay;
+        }
     }
 
     /// <summary>

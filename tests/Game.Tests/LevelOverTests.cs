@@ -20,6 +20,8 @@ public class LevelOverTests : TestGame
     {
         Start();
         NewGame("campSelectSunnySmilesButton");
+        // The store before a level shows that level's day or night: the first is a day level.
+        Sees("texture gameBackground: bg_game_snysmls_day");
         CompleteFirstSunnySmilesLevel();
         Sees("medals: 50");
         Assert.Equal(1, Saved("Player::SUNNY_SMILES::Level"));

@@ -204,8 +204,14 @@ public class LevelTests : TestGame
         Sees("yesButton", "noButton");
         Do("click pausePanel/noButton", "wait 0.5");
         Sees("resumeButton");
+        Enemy[] l_left = Enemies();
         Do("click pausePanel/homeButton", "wait 0.5", "click pausePanel/yesButton", "wait 2");
         Sees("panels: sharedUIPanel, mainPanel", "newGameButton");
         Assert.False(GameManager.IsPaused);
+
+        // The next level begins without the enemies of the one left.
+        NewGame("campSelectLakebottomButton");
+        IntoLevel();
+        Assert.All(l_left, e => Assert.True(e == null, "an enemy of the quit level is still there" + Screen()));
     }
 }
