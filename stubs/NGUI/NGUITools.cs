@@ -1,196 +1,147 @@
 // Stands in for NGUI (the Unity UI library): NGUITools, BetterList, EventDelegate, Localization,
-// UIRoot, UICamera and UIEventListener, with NGUI 3.x signatures. Nothing is drawn.
+// UIRoot, UICamera and UIEventListener, as the game's scripts call them. Nothing is drawn.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-static public class NGUITools
+public static class NGUITools
 {
-	/// <summary>The volume sounds play at: 1 until set; AudioManager sets it at start and on mute.</summary>
-	static public float soundVolume { get; set; } = 1f;
+    /// <summary>The volume sounds play at: 1 until set; AudioManager sets it at start and on mute.</summary>
+    static public float soundVolume { get; set; } = 1f;
 
-	/// <summary>A random integer from min to max, both included.</summary>
-	static public int RandomRange(int min, int max)
-	{
-		if (min == max) return min;
-		return UnityEngine.Random.Range(min, max + 1);
-	}
+    /// <summary>A random integer from p_min to p_max, both included.</summary>
+    public static int RandomRange(int p_min, int p_max) { return UnityEngine.Random.Range(p_min, p_max + 1); }
 
-	static public T AddChild<T>(GameObject parent) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
-		return go.AddComponent<T>();
-	}
+    /// <summary>A new object with a T, at the parent's origin and on its layer.</summary>
+    public static T AddChild<T>(GameObject p_parent) where T : Component
+    {
+        GameObject l_go = new GameObject(typeof(T).Name);
+        l_go.transform.SetParent(p_parent.transform, false);
+        l_go.layer = p_parent.layer;
+        return l_go.AddComponent<T>();
+    }
 
-	static public void SetChildLayer(Transform t, int layer)
-	{
-		for (int i = 0; i < t.childCount; ++i)
-		{
-			Transform child = t.GetChild(i);
-			child.gameObject.layer = layer;
-			SetChildLayer(child, layer);
-		}
-	}
+    /// <summary>Puts everything under p_t (not p_t itself) on the layer.</summary>
+    public static void SetChildLayer(Transform p_t, int p_layer)
+    {
+        foreach (Transform l_child in p_t)
+        {
+            l_child.gameObject.layer = p_layer;
+            SetChildLayer(l_child, p_layer);
+        }
+    }
 
-	static public bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
+    public static bool GetActive(GameObject p_go) { return p_go != null && p_go.activeInHierarchy; }
 
-	static public void SetActive(GameObject go, bool state)
-	{
-		if (go == null) return;
-		if (state) Activate(go.transform);
-		else go.SetActive(false);
-	}
-
-	/// <summary>
-	/// As NGUI: a tree whose children are all off was switched off whole, so it comes back whole.
-	/// </summary>
-	static void Activate(Transform t)
-	{
-		t.gameObject.SetActive(true);
-		for (int i = 0; i < t.childCount; ++i)
-			if (t.GetChild(i).gameObject.activeSelf) return;
-		for (int i = 0; i < t.childCount; ++i)
-			Activate(t.GetChild(i));
-	}
+    /// <summary>
+    /// The screens switch their groups with this (MainScreenController, LoadingScreenController, the
+    /// level over screens): a group whose children are all off was switched off whole, so it comes back whole.
+    /// </summary>
+    public static void SetActive(GameObject p_go, bool p_on)
+    {
+        if (p_go == null) return;
+        p_go.SetActive(p_on);
+        if (!p_on) return;
+        foreach (Transform l_child in p_go.transform)
+            if (l_child.gameObject.activeSelf) return;
+        foreach (Transform l_child in p_go.transform) SetActive(l_child.gameObject, true);
+    }
 }
 
 public class BetterList<T>
 {
-	public T[] buffer;
-	public int size = 0;
+    readonly List<T> _items = new List<T>();
 
-	public IEnumerator<T> GetEnumerator()
-	{
-		for (int i = 0; i < size; ++i) yield return buffer[i];
-	}
-
-	public void Add(T item)
-	{
-		if (buffer == null || size == buffer.Length) System.Array.Resize(ref buffer, Mathf.Max(size << 1, 32));
-		buffer[size++] = item;
-	}
+    public void Add(T p_item) { _items.Add(p_item); }
+    public IEnumerator<T> GetEnumerator() { return _items.GetEnumerator(); }
 }
 
+/// <summary>A callback kept in a list: a button's onClick, a tween's onFinished.</summary>
 public class EventDelegate
 {
-	public delegate void Callback();
+    public delegate void Callback();
 
-	Callback mCallback;
+    readonly Callback _callback;
 
-	public EventDelegate(Callback call) { mCallback = call; }
+    public EventDelegate(Callback p_callback) { _callback = p_callback; }
 
-	public bool Execute()
-	{
-		if (mCallback == null) return false;
-		mCallback();
-		return true;
-	}
-
-	/// <summary>Runs each delegate of the list; a callback may change the list meanwhile.</summary>
-	static public void Execute(List<EventDelegate> list)
-	{
-		if (list == null) return;
-		foreach (EventDelegate del in list.ToArray())
-			if (del != null) del.Execute();
-	}
-
-	/// <summary>Makes the callback the list's only delegate.</summary>
-	static public EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
-	}
+    /// <summary>Runs each callback of the list; one may change the list meanwhile.</summary>
+    internal static void RunAll(List<EventDelegate> p_list)
+    {
+        foreach (EventDelegate l_del in p_list.ToArray())
+            if (l_del != null && l_del._callback != null) l_del._callback();
+    }
 }
 
 /// <summary>Texts by key from Resources/Localization.csv, lines of KEY,English.</summary>
-static public class Localization
+public static class Localization
 {
-	static Dictionary<string, string> mDictionary;
+    static Dictionary<string, string> s_texts;
 
-	/// <summary>The text of the key; an unknown key is its own text.</summary>
-	static public string Get(string key)
-	{
-		if (string.IsNullOrEmpty(key)) return null;
-		if (mDictionary == null) Load();
-		string val;
-		return (mDictionary != null && mDictionary.TryGetValue(key, out val)) ? val : key;
-	}
+    /// <summary>The text of the key; an unknown key is its own text.</summary>
+    public static string Get(string p_key)
+    {
+        if (string.IsNullOrEmpty(p_key)) return null;
+        if (s_texts == null) s_texts = Load();
+        string l_text;
+        return s_texts != null && s_texts.TryGetValue(p_key, out l_text) ? l_text : p_key;
+    }
 
-	static void Load()
-	{
-		TextAsset asset = Resources.Load("Localization") as TextAsset;
-		if (asset == null) return;
-		mDictionary = new Dictionary<string, string>();
-		foreach (string line in asset.text.Split('\n'))
-		{
-			int comma = line.IndexOf(',');
-			if (comma < 1) continue;
-			string val = line.Substring(comma + 1).TrimEnd('\r');
-			// A quoted text may hold commas; "" inside it is one quote.
-			if (val.Length > 1 && val[0] == '"' && val[val.Length - 1] == '"')
-				val = val.Substring(1, val.Length - 2).Replace("\"\"", "\"");
-			mDictionary[line.Substring(0, comma).Trim()] = val.Replace("\\n", "\n");
-		}
-	}
+    static Dictionary<string, string> Load()
+    {
+        TextAsset l_csv = Resources.Load("Localization") as TextAsset;
+        if (l_csv == null) return null;
+        Dictionary<string, string> l_texts = new Dictionary<string, string>();
+        foreach (string l_line in l_csv.text.Split('\n'))
+        {
+            int l_comma = l_line.IndexOf(',');
+            if (l_comma < 1) continue;
+            string l_text = l_line.Substring(l_comma + 1).TrimEnd('\r');
+            // A quoted text may hold commas; "" inside it is one quote.
+            if (l_text.Length > 1 && l_text[0] == '"' && l_text[l_text.Length - 1] == '"')
+                l_text = l_text.Substring(1, l_text.Length - 2).Replace("\"\"", "\"");
+            l_texts[l_line.Substring(0, l_comma).Trim()] = l_text.Replace("\\n", "\n");
+        }
+        return l_texts;
+    }
 }
 
 public class UIRoot : MonoBehaviour
 {
-	static public List<UIRoot> list = new List<UIRoot>();
+    static readonly List<UIRoot> s_active = new List<UIRoot>();
 
-	void OnEnable() { list.Add(this); }
-	void OnDisable() { list.Remove(this); }
+    void OnEnable() { s_active.Add(this); }
+    void OnDisable() { s_active.Remove(this); }
 
-	/// <summary>Sends the message to every object under every active root.</summary>
-	static public void Broadcast(string funcName)
-	{
-		foreach (UIRoot root in list.ToArray())
-			if (root != null) root.BroadcastMessage(funcName, SendMessageOptions.DontRequireReceiver);
-	}
+    /// <summary>Sends the message to every object under every active root.</summary>
+    public static void Broadcast(string p_message)
+    {
+        foreach (UIRoot l_root in s_active.ToArray())
+            if (l_root != null) l_root.BroadcastMessage(p_message, SendMessageOptions.DontRequireReceiver);
+    }
 }
 
-public class UICamera : MonoBehaviour
+public static class UICamera
 {
-	/// <summary>
-	/// A tap on the object, delivered as NGUI's event system delivers one: the OnClick message, which
-	/// its UIEventListener and UIButton answer. Only an active object whose collider (if it has one)
-	/// is enabled can be tapped; the answer says whether it was.
-	/// </summary>
-	static public bool Tap(GameObject target)
-	{
-		if (target == null || !target.activeInHierarchy) return false;
-		Collider col = target.GetComponent<Collider>();
-		if (col != null && !col.enabled) return false;
-		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		return true;
-	}
+    /// <summary>
+    /// A tap: the OnClick message, which the object's UIEventListener and UIButton answer. Only an active
+    /// object whose collider (if any) is enabled takes it; the answer says whether it did.
+    /// </summary>
+    public static bool Tap(GameObject p_target)
+    {
+        if (p_target == null || !p_target.activeInHierarchy) return false;
+        Collider l_collider = p_target.GetComponent<Collider>();
+        if (l_collider != null && !l_collider.enabled) return false;
+        p_target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
 }
 
 public class UIEventListener : MonoBehaviour
 {
-	public delegate void VoidDelegate(GameObject go);
+    public Action<GameObject> onClick;
 
-	public VoidDelegate onClick;
+    void OnClick() { if (onClick != null) onClick(gameObject); }
 
-	void OnClick() { if (onClick != null) onClick(gameObject); }
-
-	static public UIEventListener Get(GameObject go)
-	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener == null) listener = go.AddComponent<UIEventListener>();
-		return listener;
-	}
+    public static UIEventListener Get(GameObject p_go) { return p_go.GetComponent<UIEventListener>() ?? p_go.AddComponent<UIEventListener>(); }
 }

@@ -1,161 +1,123 @@
-// Stands in for NGUI (the Unity UI library): UIButton, UIProgressBar, UISlider, UIGrid, UIScrollView,
-// SpringPanel and UICenterOnChild, with NGUI 3.x signatures. Nothing is drawn.
+// Stands in for NGUI (the Unity UI library): UIButton, UISlider, UIGrid, UIScrollView and
+// UICenterOnChild, as the game's scripts call them. Nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public List<EventDelegate> onClick = new List<EventDelegate>();
-	public string hoverSprite;
-	public string pressedSprite;
-	public string disabledSprite;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+    // ButtonSkinChanged sets them; nothing hovers or presses here.
+    public string hoverSprite, pressedSprite;
+    public string disabledSprite;
 
-	[SerializeField] string mNormalSprite;
-	UISprite mSprite;
-	bool mInitDone = false;
+    [SerializeField] string _normalSprite;
+    bool _normalKnown;
 
-	/// <summary>A button is enabled while its collider is (or, with none, while it is enabled).</summary>
-	public bool isEnabled
-	{
-		get
-		{
-			if (!enabled) return false;
-			Collider col = GetComponent<Collider>();
-			return col == null || col.enabled;
-		}
-		set
-		{
-			Init();
-			Collider col = GetComponent<Collider>();
-			if (col != null) col.enabled = value;
-			else enabled = value;
-			SetSprite(value ? mNormalSprite : disabledSprite);
-		}
-	}
+    /// <summary>Enabled while its collider is (or, with none, while the button is).</summary>
+    public bool isEnabled
+    {
+        get { Collider l_collider = GetComponent<Collider>(); return enabled && (l_collider == null || l_collider.enabled); }
+        set
+        {
+            string l_normal = normalSprite;
+            Collider l_collider = GetComponent<Collider>();
+            if (l_collider != null) l_collider.enabled = value;
+            else enabled = value;
+            ShowSprite(value ? l_normal : disabledSprite);
+        }
+    }
 
-	public string normalSprite
-	{
-		get { Init(); return mNormalSprite; }
-		set
-		{
-			Init();
-			mNormalSprite = value;
-			if (isEnabled) SetSprite(value);
-		}
-	}
+    /// <summary>The sprite shown while enabled; until set, the one the button's sprite showed first.</summary>
+    public string normalSprite
+    {
+        get
+        {
+            UISprite l_sprite = GetComponent<UISprite>();
+            if (!_normalKnown && string.IsNullOrEmpty(_normalSprite) && l_sprite != null) _normalSprite = l_sprite.spriteName;
+            _normalKnown = true;
+            return _normalSprite;
+        }
+        set
+        {
+            _normalKnown = true;
+            _normalSprite = value;
+            if (isEnabled) ShowSprite(value);
+        }
+    }
 
-	void Init()
-	{
-		if (mInitDone) return;
-		mInitDone = true;
-		mSprite = GetComponent<UISprite>();
-		if (mSprite != null && string.IsNullOrEmpty(mNormalSprite)) mNormalSprite = mSprite.spriteName;
-	}
+    void ShowSprite(string p_name)
+    {
+        UISprite l_sprite = GetComponent<UISprite>();
+        if (l_sprite != null && !string.IsNullOrEmpty(p_name)) l_sprite.spriteName = p_name;
+    }
 
-	void SetSprite(string sp)
-	{
-		if (mSprite != null && !string.IsNullOrEmpty(sp)) mSprite.spriteName = sp;
-	}
-
-	protected virtual void OnClick()
-	{
-		if (isEnabled) EventDelegate.Execute(onClick);
-	}
+    void OnClick() { if (isEnabled) EventDelegate.RunAll(onClick); }
 }
 
-public class UIProgressBar : MonoBehaviour
+public class UISlider : MonoBehaviour
 {
-	[SerializeField] protected float mValue = 1f;
+    float _value = 1f;
 
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
-}
-
-public class UISlider : UIProgressBar
-{
+    public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
 }
 
 /// <summary>Lays its children out in one row, a cell apart, when it starts.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f;
+    public float cellWidth = 200f;
 
-	void Start() { Reposition(); }
-
-	public void Reposition()
-	{
-		for (int i = 0; i < transform.childCount; ++i)
-		{
-			Transform t = transform.GetChild(i);
-			t.localPosition = new Vector3(i * cellWidth, 0f, t.localPosition.z);
-		}
-	}
+    void Start()
+    {
+        int l_i = 0;
+        foreach (Transform l_child in transform) l_child.localPosition = new Vector3(l_i++ * cellWidth, 0f, l_child.localPosition.z);
+    }
 }
 
-/// <summary>A view whose content moves by moving the view's own transform, as NGUI's does.</summary>
+/// <summary>A view whose content moves by moving the view itself; it springs to a place in real time.</summary>
 public class UIScrollView : MonoBehaviour
 {
-	Vector3 mStart;
-	bool mStartKnown = false;
+    const float SPRING_STRENGTH = 8f;
 
-	/// <summary>Back to where it was laid out: the start of its content.</summary>
-	public void ResetPosition()
-	{
-		if (!mStartKnown)
-		{
-			mStartKnown = true;
-			mStart = transform.localPosition;
-		}
-		SpringPanel sp = GetComponent<SpringPanel>();
-		if (sp != null) sp.enabled = false;
-		transform.localPosition = mStart;
-	}
+    Vector3 _start, _target;
+    bool _startKnown, _springing;
 
-	/// <summary>NGUI brings its scroll bars up to date here; the stand-in has none.</summary>
-	public void UpdatePosition() { }
-}
+    /// <summary>Back to where it was laid out: the start of its content.</summary>
+    public void ResetPosition()
+    {
+        if (!_startKnown) _start = transform.localPosition;
+        _startKnown = true;
+        _springing = false;
+        transform.localPosition = _start;
+    }
 
-/// <summary>Springs a panel's local position to a target, in real time.</summary>
-public class SpringPanel : MonoBehaviour
-{
-	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
+    /// <summary>Would bring scroll bars up to date; there are none.</summary>
+    public void UpdatePosition() { }
 
-	void Update()
-	{
-		Vector3 after = Vector3.Lerp(transform.localPosition, target, 1f - Mathf.Exp(-strength * Time.unscaledDeltaTime));
-		if ((after - target).sqrMagnitude < 0.01f)
-		{
-			after = target;
-			enabled = false;
-		}
-		transform.localPosition = after;
-	}
+    internal void SpringTo(Vector3 p_target)
+    {
+        _target = p_target;
+        _springing = true;
+    }
 
-	static public SpringPanel Begin(GameObject go, Vector3 pos, float strength)
-	{
-		SpringPanel sp = go.GetComponent<SpringPanel>();
-		if (sp == null) sp = go.AddComponent<SpringPanel>();
-		sp.target = pos;
-		sp.strength = strength;
-		sp.enabled = true;
-		return sp;
-	}
+    void Update()
+    {
+        if (!_springing) return;
+        Vector3 l_next = Vector3.Lerp(transform.localPosition, _target, 1f - Mathf.Exp(-SPRING_STRENGTH * Time.unscaledDeltaTime));
+        // Close enough: there.
+        _springing = (l_next - _target).sqrMagnitude >= 0.01f;
+        transform.localPosition = _springing ? l_next : _target;
+    }
 }
 
 /// <summary>On a scroll view's content: brings a child to the view's centre.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
-	public float springStrength = 8f;
-
-	/// <summary>Springs the scroll view above sideways until the target is at its centre.</summary>
-	public void CenterOn(Transform target)
-	{
-		Transform view = transform;
-		while (view.GetComponent<UIScrollView>() == null) view = view.parent;
-		float x = 0f;
-		for (Transform t = target; t != view; t = t.parent) x += t.localPosition.x;
-		Vector3 pos = view.localPosition;
-		pos.x = -x;
-		SpringPanel.Begin(view.gameObject, pos, springStrength);
-	}
+    public void CenterOn(Transform p_target)
+    {
+        UIScrollView l_view = GetComponentInParent<UIScrollView>();
+        Vector3 l_position = l_view.transform.localPosition;
+        l_position.x = 0f;
+        for (Transform l_t = p_target; l_t != l_view.transform; l_t = l_t.parent) l_position.x -= l_t.localPosition.x;
+        l_view.SpringTo(l_position);
+    }
 }

@@ -1,83 +1,80 @@
-// Stands in for NGUI (the Unity UI library): UISpriteAnimation, with NGUI 3.x signatures. It steps its
-// UISprite's spriteName through the atlas sprites named with its prefix; nothing is drawn.
+// Stands in for NGUI (the Unity UI library): UISpriteAnimation, as the game's scripts call it. It steps
+// its UISprite's spriteName through the atlas sprites named with its prefix; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
 [RequireComponent(typeof(UISprite))]
 public class UISpriteAnimation : MonoBehaviour
 {
-	[SerializeField] protected int mFPS = 30;
-	[SerializeField] protected string mPrefix = "";
-	[SerializeField] protected bool mLoop = true;
-	[SerializeField] protected bool mSnap = true;
+    [SerializeField] string _prefix = "";
+    [SerializeField] int _fps = 30;
+    [SerializeField] bool _loop = true;
 
-	protected UISprite mSprite;
-	protected float mDelta = 0f;
-	protected int mIndex = 0;
-	protected bool mActive = true;
-	protected List<string> mSpriteNames = new List<string>();
+    readonly List<string> _frames = new List<string>();
+    int _frame;
+    float _sinceStep;
+    bool _playing = true;
 
-	public int frames { get { return mSpriteNames.Count; } }
-	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
-	public bool loop { get { return mLoop; } set { mLoop = value; } }
-	public bool isPlaying { get { return mActive; } }
+    public int frames { get { return _frames.Count; } }
+    public int framesPerSecond { get { return _fps; } set { _fps = value; } }
+    public bool loop { get { return _loop; } set { _loop = value; } }
+    public bool isPlaying { get { return _playing; } }
 
-	public string namePrefix
-	{
-		get { return mPrefix; }
-		set
-		{
-			if (mPrefix != value)
-			{
-				mPrefix = value;
-				RebuildSpriteList();
-			}
-		}
-	}
+    public string namePrefix
+    {
+        get { return _prefix; }
+        set
+        {
+            if (_prefix == value) return;
+            _prefix = value;
+            RebuildSpriteList();
+        }
+    }
 
-	protected virtual void Start() { RebuildSpriteList(); }
+    void Start() { RebuildSpriteList(); }
 
-	/// <summary>One frame on each 1/fps of real time; past the last it loops, or stops on the last.</summary>
-	protected virtual void Update()
-	{
-		if (!mActive || mSpriteNames.Count < 2 || mFPS <= 0) return;
-		mDelta += Time.unscaledDeltaTime;
-		float rate = 1f / mFPS;
-		if (rate >= mDelta) return;
-		mDelta -= rate;
-		if (++mIndex >= mSpriteNames.Count)
-		{
-			mIndex = 0;
-			mActive = mLoop;
-		}
-		if (mActive) ShowFrame();
-	}
+    /// <summary>One frame on each 1/fps of real time; past the last it starts again, or stops (looping off).</summary>
+    void Update()
+    {
+        if (!_playing || _frames.Count < 2 || _fps <= 0) return;
+        _sinceStep += Time.unscaledDeltaTime;
+        if (_sinceStep <= 1f / _fps) return;
+        _sinceStep -= 1f / _fps;
+        if (++_frame >= _frames.Count)
+        {
+            _frame = 0;
+            _playing = _loop;
+        }
+        if (_playing) ShowFrame();
+    }
 
-	/// <summary>The frames: the atlas's sprites that start with the prefix, by name.</summary>
-	public void RebuildSpriteList()
-	{
-		if (mSprite == null) mSprite = GetComponent<UISprite>();
-		mSpriteNames.Clear();
-		if (mSprite == null || mSprite.atlas == null) return;
-		foreach (UISpriteData sp in mSprite.atlas.spriteList)
-			if (string.IsNullOrEmpty(mPrefix) || sp.name.StartsWith(mPrefix)) mSpriteNames.Add(sp.name);
-		mSpriteNames.Sort();
-	}
+    /// <summary>The frames: the atlas's sprites whose names start with the prefix, in name order.</summary>
+    public void RebuildSpriteList()
+    {
+        _frames.Clear();
+        UISprite l_sprite = GetComponent<UISprite>();
+        if (l_sprite == null || l_sprite.atlas == null) return;
+        foreach (UISpriteData l_data in l_sprite.atlas.spriteList)
+            if (string.IsNullOrEmpty(_prefix) || l_data.name.StartsWith(_prefix)) _frames.Add(l_data.name);
+        _frames.Sort();
+    }
 
-	public void Play() { mActive = true; }
+    public void Play() { _playing = true; }
 
-	public void Pause() { mActive = false; }
+    public void Pause() { _playing = false; }
 
-	public void ResetToBeginning()
-	{
-		mActive = true;
-		mIndex = 0;
-		if (mSprite != null && mSpriteNames.Count > 0) ShowFrame();
-	}
+    /// <summary>Plays again from the first frame.</summary>
+    public void ResetToBeginning()
+    {
+        _playing = true;
+        _frame = 0;
+        if (_frames.Count > 0) ShowFrame();
+    }
 
-	void ShowFrame()
-	{
-		mSprite.spriteName = mSpriteNames[mIndex];
-		if (mSnap) mSprite.MakePixelPerfect();
-	}
+    void ShowFrame()
+    {
+        UISprite l_sprite = GetComponent<UISprite>();
+        l_sprite.spriteName = _frames[_frame];
+        l_sprite.MakePixelPerfect();
+    }
 }

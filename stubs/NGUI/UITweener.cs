@@ -1,166 +1,124 @@
-// Stands in for NGUI (the Unity UI library): UITweener, TweenPosition and TweenAlpha, with NGUI 3.x
-// signatures. A tween runs in Update over its duration (real time by default) and then calls onFinished.
+// Stands in for NGUI (the Unity UI library): UITweener, TweenPosition and TweenAlpha, as the game's
+// scripts call them. A tween runs in real time, so a pause does not hold it, and then calls onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>Moves a factor from 0 to 1 (or back) over its duration, after its delay, posing its target on the way.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-	public bool ignoreTimeScale = true;
-	public float delay = 0f;
-	public float duration = 1f;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
+    public float delay;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	bool mStarted = false;
-	float mStartTime = 0f;
-	float mDuration = 0f;
-	float mAmountPerDelta = 1000f;
-	float mFactor = 0f;
+    [SerializeField] float _duration = 1f;
+    float _factor, _startTime;
+    bool _backwards, _clockSet;
 
-	/// <summary>Factor change per second; its sign is the direction of play.</summary>
-	public float amountPerDelta
-	{
-		get
-		{
-			if (duration == 0f) return 1000f;
-			if (mDuration != duration)
-			{
-				mDuration = duration;
-				mAmountPerDelta = Mathf.Abs(1f / duration) * Mathf.Sign(mAmountPerDelta);
-			}
-			return mAmountPerDelta;
-		}
-	}
+    /// <summary>How far along it is, 0 (from) to 1 (to).</summary>
+    public float tweenFactor { get { return _factor; } set { _factor = Mathf.Clamp01(value); } }
 
-	/// <summary>How far along it is, 0 (from) to 1 (to).</summary>
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
+    public void Sample(float p_factor, bool p_finished) { Pose(Mathf.Clamp01(p_factor)); }
 
-	void Update()
-	{
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
-		if (!mStarted)
-		{
-			delta = 0f;
-			mStarted = true;
-			mStartTime = time + delay;
-		}
-		if (time < mStartTime) return;
+    protected abstract void Pose(float p_factor);
 
-		mFactor += (duration == 0f) ? 1f : amountPerDelta * delta;
-		if (duration == 0f || mFactor > 1f || mFactor < 0f)
-		{
-			// Off before the callbacks, so one of them may play it again.
-			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor, true);
-			enabled = false;
-			EventDelegate.Execute(onFinished);
-		}
-		else Sample(mFactor, false);
-	}
+    public void PlayForward() { Play(false); }
+    public void PlayReverse() { Play(true); }
 
-	public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
+    /// <summary>Back to the start of the direction it last played in; a delay counts again.</summary>
+    public void ResetToBeginning()
+    {
+        _clockSet = false;
+        _factor = _backwards ? 1f : 0f;
+        Sample(_factor, false);
+    }
 
-	protected abstract void OnUpdate(float factor, bool isFinished);
+    public void SetOnFinished(EventDelegate.Callback p_callback)
+    {
+        onFinished.Clear();
+        onFinished.Add(new EventDelegate(p_callback));
+    }
 
-	public void PlayForward() { Play(true); }
+    // A stopped tween starts again and waits its delay; either way it poses at once.
+    void Play(bool p_backwards)
+    {
+        _backwards = p_backwards;
+        if (!enabled) _clockSet = false;
+        enabled = true;
+        Update();
+    }
 
-	public void PlayReverse() { Play(false); }
+    void Update()
+    {
+        float l_step = Time.unscaledDeltaTime;
+        if (!_clockSet)
+        {
+            // The first frame of a play: the delay counts from now.
+            _clockSet = true;
+            _startTime = Time.unscaledTime + delay;
+            l_step = 0f;
+        }
+        if (Time.unscaledTime < _startTime) return;
 
-	/// <summary>Plays towards `to` or back towards `from`; a stopped tween waits its delay first.</summary>
-	public void Play(bool forward)
-	{
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
-		if (!enabled)
-		{
-			enabled = true;
-			mStarted = false;
-		}
-		Update();
-	}
+        // With no duration it is at its end at once.
+        float l_move = _duration > 0f ? l_step / _duration : 1f;
+        _factor += _backwards ? -l_move : l_move;
+        bool l_done = _duration <= 0f || _factor < 0f || _factor > 1f;
+        _factor = Mathf.Clamp01(_factor);
+        Sample(_factor, l_done);
+        if (!l_done) return;
+        // Off before the callbacks, so one of them may play it again.
+        enabled = false;
+        EventDelegate.RunAll(onFinished);
+    }
 
-	/// <summary>Back to the start of the direction it last played in.</summary>
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = (amountPerDelta < 0f) ? 1f : 0f;
-		Sample(mFactor, false);
-	}
+    /// <summary>The object's tween of this kind (added if missing), set to play forward from its start.</summary>
+    protected static T StartOn<T>(GameObject p_go, float p_duration) where T : UITweener
+    {
+        T l_tween = p_go.GetComponent<T>() ?? p_go.AddComponent<T>();
+        l_tween._duration = p_duration;
+        l_tween._factor = 0f;
+        l_tween._backwards = l_tween._clockSet = false;
+        l_tween.enabled = true;
+        return l_tween;
+    }
 
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-
-	/// <summary>The object's tween of this kind (added if missing), set to play from the start.</summary>
-	static public T Begin<T>(GameObject go, float duration) where T : UITweener
-	{
-		T comp = go.GetComponent<T>();
-		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
-		comp.duration = duration;
-		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.enabled = true;
-		return comp;
-	}
+    /// <summary>With no duration: at the end at once, stopped, without onFinished.</summary>
+    protected void EndAtOnce()
+    {
+        if (_duration > 0f) return;
+        Sample(1f, true);
+        enabled = false;
+    }
 }
 
 public class TweenPosition : UITweener
 {
-	public Vector3 from;
-	public Vector3 to;
+    [SerializeField] Vector3 _from, _to;
 
-	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+    protected override void Pose(float p_factor) { transform.localPosition = _from * (1f - p_factor) + _to * p_factor; }
 
-	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-	static public TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-		comp.from = comp.value;
-		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
+    public static TweenPosition Begin(GameObject p_go, float p_duration, Vector3 p_position)
+    {
+        TweenPosition l_tween = StartOn<TweenPosition>(p_go, p_duration);
+        l_tween._from = p_go.transform.localPosition;
+        l_tween._to = p_position;
+        l_tween.EndAtOnce();
+        return l_tween;
+    }
 }
 
-/// <summary>Tweens the alpha of the object's UIRect (or the first one under it).</summary>
+/// <summary>Fades the alpha of the object's widget (or panel).</summary>
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
-	public float to = 1f;
+    [SerializeField] float _from = 1f, _to = 1f;
 
-	UIRect mRect;
+    protected override void Pose(float p_factor) { GetComponent<UIRect>().alpha = Mathf.Lerp(_from, _to, p_factor); }
 
-	UIRect rect
-	{
-		get
-		{
-			if (mRect == null)
-			{
-				mRect = GetComponent<UIRect>();
-				if (mRect == null) mRect = GetComponentInChildren<UIRect>();
-			}
-			return mRect;
-		}
-	}
-
-	public float value { get { return rect.alpha; } set { rect.alpha = value; } }
-
-	protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
-
-	static public TweenAlpha Begin(GameObject go, float duration, float alpha)
-	{
-		TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
-		comp.from = comp.value;
-		comp.to = alpha;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
+    public static TweenAlpha Begin(GameObject p_go, float p_duration, float p_alpha)
+    {
+        TweenAlpha l_tween = StartOn<TweenAlpha>(p_go, p_duration);
+        l_tween._from = p_go.GetComponent<UIRect>().alpha;
+        l_tween._to = p_alpha;
+        l_tween.EndAtOnce();
+        return l_tween;
+    }
 }

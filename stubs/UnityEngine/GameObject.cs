@@ -56,7 +56,7 @@ namespace UnityEngine
         public Component AddComponent(Type p_type)
         {
             foreach (RequireComponent l_require in p_type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (!l_require.m_Type0.IsAbstract && GetComponent(l_require.m_Type0) == null) AddComponent(l_require.m_Type0);
+                if (!l_require.type.IsAbstract && GetComponent(l_require.type) == null) AddComponent(l_require.type);
             Component l_component = Attach((Component)Activator.CreateInstance(p_type, true));
             if (l_component is MonoBehaviour) Engine.Refresh((MonoBehaviour)l_component);
             return l_component;
