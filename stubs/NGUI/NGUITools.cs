@@ -7,7 +7,7 @@ using UnityEngine;
 public static class NGUITools
 {
     /// <summary>The volume sounds play at: 1 until set; AudioManager sets it at start and on mute.</summary>
-    static public float soundVolume { get; set; } = 1f;
+    public static float soundVolume { get; set; } = 1f;
 
     /// <summary>A random integer from p_min to p_max, both included.</summary>
     public static int RandomRange(int p_min, int p_max) { return UnityEngine.Random.Range(p_min, p_max + 1); }

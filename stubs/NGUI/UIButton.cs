@@ -78,16 +78,17 @@ public class UIScrollView : MonoBehaviour
 {
     const float SPRING_STRENGTH = 8f;
 
-    Vector3 _start, _target;
-    bool _startKnown, _springing;
+    // Where it was laid out: known at the first reset.
+    Vector3? _start;
+    Vector3 _target;
+    bool _springing;
 
     /// <summary>Back to where it was laid out: the start of its content.</summary>
     public void ResetPosition()
     {
-        if (!_startKnown) _start = transform.localPosition;
-        _startKnown = true;
+        if (_start == null) _start = transform.localPosition;
         _springing = false;
-        transform.localPosition = _start;
+        transform.localPosition = _start.Value;
     }
 
     /// <summary>Would bring scroll bars up to date; there are none.</summary>

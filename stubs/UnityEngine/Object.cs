@@ -198,6 +198,6 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type type { get; }
-        public RequireComponent(Type requiredComponent) { type = requiredComponent; }
+        public RequireComponent(Type p_type) { type = p_type; }
     }
 }
