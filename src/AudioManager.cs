@@ -153,13 +153,13 @@ public class AudioManager : MonoBehaviour
 
     public static AudioSource AvailableSource()
     {
-        // Reuses an idle source from the current pool; otherwise adds one to the main camera.
-        // Pools only grow, and Camera.main must exist.
+        // Reuses an idle source from the current pool that no pause has marked; otherwise adds one
+        // to the main camera. Pools only grow, and Camera.main must exist.
         if (GameManager.IsPaused)
         {
             foreach (AudioSource a in Instance._pausedAudioSources)
             {
-                if (!a.isPlaying)
+                if (!a.isPlaying && a.panStereo == 0f)
                 {
                     return a;
                 }
@@ -174,7 +174,7 @@ public class AudioManager : MonoBehaviour
         {
             foreach (AudioSource a in Instance._audioSources)
             {
-                if (!a.isPlaying)
+                if (!a.isPlaying && a.panStereo == 0f)
                 {
                     return a;
                 }

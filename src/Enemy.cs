@@ -213,7 +213,7 @@ public abstract class Enemy : MonoBehaviour
 	
 	virtual public void PowerupDestroyAll()
 	{
-		if (sprite.isVisible)
+		if (sprite.isVisible && !_isDestroyed)
 			Destroyed();
 	}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class EnemyData
 {
@@ -40,9 +41,9 @@ public class EnemyData
 		_movementPattern = (Enums.EnemyMovementPattern)System.Enum.Parse(typeof(Enums.EnemyMovementPattern), node.GetValue("Enemy>0>MovementPattern>0>_text"), true);
 
 		_isBoss = bool.Parse(node.GetValue("Enemy>0>IsBoss>0>_text"));
-		_health = float.Parse(node.GetValue("Enemy>0>Health>0>_text"));
-		_moveSpeed = float.Parse(node.GetValue("Enemy>0>MoveSpeed>0>_text"));
-		_strength = float.Parse(node.GetValue("Enemy>0>Strength>0>_text"));
+		_health = float.Parse(node.GetValue("Enemy>0>Health>0>_text"), CultureInfo.InvariantCulture);
+		_moveSpeed = float.Parse(node.GetValue("Enemy>0>MoveSpeed>0>_text"), CultureInfo.InvariantCulture);
+		_strength = float.Parse(node.GetValue("Enemy>0>Strength>0>_text"), CultureInfo.InvariantCulture);
 
 		_medalGuarenteed = int.Parse(node.GetValue("Enemy>0>MedalDrops>0>Guarenteed>0>_text"));
 		_dropMedalPercentage = int.Parse(node.GetValue("Enemy>0>MedalDrops>0>PercentChance>0>_text"));
@@ -57,7 +58,7 @@ public class EnemyData
 		{
 			// Weapon index 6 has no AmmoDrops entry and is skipped.
 			if (i == 6) continue;
-			_ammoDropPercentages[i] = float.Parse(node.GetValue("Enemy>0>AmmoDrops>0>" + ((Enums.Weapon)i).ToString() + ">0>_text"));
+			_ammoDropPercentages[i] = float.Parse(node.GetValue("Enemy>0>AmmoDrops>0>" + ((Enums.Weapon)i).ToString() + ">0>_text"), CultureInfo.InvariantCulture);
 		}
 
 		_dropPowerupPercentage = int.Parse(node.GetValue("Enemy>0>PowerupDrops>0>PercentChance>0>_text"));
@@ -65,7 +66,7 @@ public class EnemyData
 		_powerupDropPercentages = new float[6];
 		for (var i = 0; i < 6; i++)
 		{
-			_powerupDropPercentages[i] = float.Parse(node.GetValue("Enemy>0>PowerupDrops>0>" + ((Enums.Powerup)i).ToString() + ">0>_text"));
+			_powerupDropPercentages[i] = float.Parse(node.GetValue("Enemy>0>PowerupDrops>0>" + ((Enums.Powerup)i).ToString() + ">0>_text"), CultureInfo.InvariantCulture);
 		}
 	}
 	

@@ -1060,14 +1060,14 @@ public class GameManager : MonoBehaviour
 	}
 
 	public static void HitFlag (float p_strength) {
-		if (!Instance._godmode) {
+		// A flag already down takes no more hits, so the failure below starts once.
+		if (!Instance._godmode && _flagHealth > 0f) {
 			_flagHealth -= p_strength;
 			// Clamped at zero so the flag position formula never goes below the bottom.
 			_flagHealth = Mathf.Clamp(_flagHealth, 0f, Instance.flagStartingHealth);
 			if (_flagHealth <= 0f) {
 				LevelStatus = LevelStatus.FAILED;
-				// Failure starts after a 0.3 s delay so the flag can be seen dropping; further
-				// hits at zero health start further coroutines.
+				// Failure starts after a 0.3 s delay so the flag can be seen dropping.
 				Instance.StartCoroutine(PositionFlagThenFail());
 			}
 			Instance.PositionFlag(0.25f);

@@ -28,7 +28,7 @@ public class GoogleAnalytics : MonoBehaviour
 	public const string kCollected	= "Collected";
 	public const string kTimeSpend	= "Time spended on level";	
 	public const string kGameover	= "Gameover";
-	public const string kLevelCompleted	= "Gameover";
+	public const string kLevelCompleted	= "Level Completed";
 
 	[Tooltip("Optional for using iOS and Android Prefix")]
 	public bool usePrefix = false;

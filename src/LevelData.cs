@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 public class LevelData
@@ -23,9 +24,9 @@ public class LevelData
 			// The wave just added is filled in place in the list.
 			var wave = _waves[_waves.Count-1];
 
-			wave.spawnTime = float.Parse(waveNode.GetValue("SpawnTime>0>_text"));
-			wave.minTimeBetweenEnemies = float.Parse(waveNode.GetValue("MinTimeBetweenEnemies>0>_text"));		
-			wave.maxTimeBetweenEnemies = float.Parse(waveNode.GetValue("MaxTimeBetweenEnemies>0>_text"));		
+			wave.spawnTime = float.Parse(waveNode.GetValue("SpawnTime>0>_text"), CultureInfo.InvariantCulture);
+			wave.minTimeBetweenEnemies = float.Parse(waveNode.GetValue("MinTimeBetweenEnemies>0>_text"), CultureInfo.InvariantCulture);		
+			wave.maxTimeBetweenEnemies = float.Parse(waveNode.GetValue("MaxTimeBetweenEnemies>0>_text"), CultureInfo.InvariantCulture);		
 
 			var spawnNodes = waveNode.GetNodeList("Spawn");			
 			foreach (XMLNode spawnNode in spawnNodes)

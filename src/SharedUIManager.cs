@@ -361,9 +361,10 @@ public class SharedUIManager : MonoBehaviour {
 	}
 
 	public static void HideBackground() {
-		// Unlike the other hide methods, this one does not check for null before unloading.
-		Resources.UnloadAsset(Instance.gameBackground.mainTexture);
-		Instance.gameBackground.mainTexture = null;
+		if (Instance.gameBackground.mainTexture != null) {
+			Resources.UnloadAsset(Instance.gameBackground.mainTexture);
+			Instance.gameBackground.mainTexture = null;
+		}
 	}
 
 	public static void HideSky() {

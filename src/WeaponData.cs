@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Holds one weapon's stats for three levels. Every array has three slots in the order Base,
@@ -68,11 +69,10 @@ public class WeaponData
 		// the first Weapon, then its first Name, then that Name's text.
 		_name = (string)xmlData.GetValue ("Weapon>0>Name>0>_text");
 
-		// float.Parse uses the current culture, so decimals in the asset must use that culture's
-		// separator.
-		_chargeTime[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Base>0>_text"));
-		_chargeTime[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade1>0>_text"));
-		_chargeTime[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade2>0>_text"));
+		// Decimals in the asset use a dot, read the same whatever the device's culture.
+		_chargeTime[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_chargeTime[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_chargeTime[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		// bool.Parse accepts only "true" or "false", in any case and with surrounding whitespace
 		// allowed.
@@ -93,33 +93,33 @@ public class WeaponData
 		_maxAmmo[1] = int.Parse((string)xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade1>0>_text"));
 		_maxAmmo[2] = int.Parse((string)xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade2>0>_text"));
 
-		_shotSpeed[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Base>0>_text"));
-		_shotSpeed[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade1>0>_text"));
-		_shotSpeed[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade2>0>_text"));
+		_shotSpeed[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotSpeed[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotSpeed[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_shotDamage[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Base>0>_text"));
-		_shotDamage[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade1>0>_text"));
-		_shotDamage[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade2>0>_text"));
+		_shotDamage[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotDamage[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotDamage[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_shotRadius[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Base>0>_text"));
-		_shotRadius[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade1>0>_text"));
-		_shotRadius[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade2>0>_text"));
+		_shotRadius[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotRadius[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotRadius[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		_freeze[0] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Base>0>_text"));
 		_freeze[1] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade1>0>_text"));
 		_freeze[2] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade2>0>_text"));
 
-		_freezeTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Base>0>_text"));
-		_freezeTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade1>0>_text"));
-		_freezeTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade2>0>_text"));
+		_freezeTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_freezeTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_freezeTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		_knockback[0] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Base>0>_text"));
 		_knockback[1] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade1>0>_text"));
 		_knockback[2] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade2>0>_text"));
 
-		_knockbackTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Base>0>_text"));
-		_knockbackTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade1>0>_text"));
-		_knockbackTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade2>0>_text"));
+		_knockbackTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_knockbackTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_knockbackTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		_cost[0] = int.Parse((string)xmlData.GetValue ("Weapon>0>Cost>0>Base>0>_text"));
 		_cost[1] = int.Parse((string)xmlData.GetValue ("Weapon>0>Cost>0>Upgrade1>0>_text"));

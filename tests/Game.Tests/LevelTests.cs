@@ -151,6 +151,16 @@ public class LevelTests : TestGame
         WeaponManager.PickupPowerup(Enums.Powerup.SLIMEY);
         Do("click inGamePowerupSlot", "wait 1");
         SeesNo("enemy RatEnemy at");
+
+        // A rat a shot kills in the frame a powerup destroys all is counted off the wave once.
+        Assert.True(Until(() => Enemies().Any(e => e is RatEnemy) && !GameManager.IsPaused, 20f));
+        int l_left = GameManager.RemainingWaveEnemies, l_enemies = Enemies().Length;
+        Enemy l_rat = Enemies().First(e => e is RatEnemy);
+        WeaponManager.ActiveWeapon.Fire(l_rat.transform.position, 1f, Vector3.zero);
+        l_rat.Hit(WeaponManager.ActiveWeapon, GameManager.ProjectileContainer.GetComponentsInChildren<Projectile>().Last());
+        WeaponManager.PickupPowerup(Enums.Powerup.SQUIRT);
+        Do("click inGamePowerupSlot");
+        Assert.Equal(l_left - l_enemies, GameManager.RemainingWaveEnemies);
     }
 
     [Fact]

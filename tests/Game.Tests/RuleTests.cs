@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -66,11 +67,54 @@ public class RuleTests : TestGame
         NewGame("campSelectLakebottomButton");
         IntoLevel();
         GameManager.HitFlag(250f);
+        GameManager.HitFlag(10f);
         Assert.Equal(0f, GameManager.Health);
         Assert.Equal(Enums.LevelStatus.FAILED, GameManager.LevelStatus);
         GameManager.WaveComplete();
         Assert.Equal(Enums.LevelStatus.FAILED, GameManager.LevelStatus);
         Assert.Equal(0, GameManager.CurrentWave);
+
+        // A hit on the downed flag starts no second failure.
+        Do("wait 1");
+        Assert.Single(GameManager.GameScreen.GetComponentsInChildren<Transform>(true), t => t.name == "LevelCompleteAnimation");
+    }
+
+    [Fact]
+    public void APausedSoundKeepsItsSourceWhileAnotherPlays()
+    {
+        Start();
+        string l_music = Constants.Audio.Music.MENUS_LOOP;
+        Assert.True(AudioManager.IsSoundPlaying(l_music));
+        AudioManager.PauseAllSounds();
+        Assert.False(AudioManager.IsSoundPlaying(l_music));
+
+        AudioManager.PlaySound(Constants.Audio.SFX.Buttons.DEFAULT);
+        AudioSource l_tap = Camera.main.GetComponentsInChildren<AudioSource>().Single(a => a.isPlaying);
+        Assert.Equal(Constants.Audio.SFX.Buttons.DEFAULT, l_tap.clip.name);
+        Assert.Equal(0f, l_tap.panStereo);
+        AudioManager.ResumeAllSounds();
+        Assert.True(AudioManager.IsSoundPlaying(l_music));
+    }
+
+    [Fact]
+    public void DataDecimalsReadTheSameUnderACommaLocale()
+    {
+        CultureInfo l_was = CultureInfo.CurrentCulture;
+        CultureInfo l_comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        l_comma.NumberFormat.NumberDecimalSeparator = ",";
+        l_comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = l_comma;
+        try
+        {
+            Assert.Equal(2.5f, new LevelData((TextAsset)Resources.Load("Data/Levels/LAKEBOTTOM/Default/Level1")).Waves[0].maxTimeBetweenEnemies);
+            Assert.Equal(0.2f, new WeaponData((TextAsset)Resources.Load("Data/Weapons/MarshmallowSlingshotWeapon")).ShotRadius());
+            string l_rat = ((TextAsset)Resources.Load("Data/Enemies/RatEnemy")).text;
+            Assert.Equal(10.5f, new EnemyData(new TextAsset(l_rat.Replace("<MoveSpeed>10<", "<MoveSpeed>10.5<"))).MoveSpeed);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = l_was;
+        }
     }
 
     [Fact]
