@@ -63,7 +63,7 @@ public class DrippingProjectile : Projectile
 
            for (int index = 0; index < amountToDrip; ++index)
             {
-                GameObject spawnedProjectile = Instantiate(dripProjectile, transform.position, transform.rotation) as GameObject;
+                GameObject spawnedProjectile = Instantiate(dripProjectile, transform.position, transform.rotation);
 
                 spawnedProjectile.transform.SetParentAndReset(GameManager.ProjectileContainer);
 

@@ -695,10 +695,10 @@ public class GameManager : MonoBehaviour
 		// Only the two camps are handled; any other camp leaves levelComplete null and the next
 		// line throws.
 		if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
-			levelComplete = Instantiate(Instance.lakebottomLevelCompletePrefab) as GameObject;
+			levelComplete = Instantiate(Instance.lakebottomLevelCompletePrefab);
 		}
 		else if (LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES) {
-			levelComplete = Instantiate(Instance.sunnySmilesLevelCompletePrefab) as GameObject;
+			levelComplete = Instantiate(Instance.sunnySmilesLevelCompletePrefab);
 		}
 		levelComplete.transform.SetParentAndReset(GameManager.GameScreen.transform);
 		levelComplete.transform.localPosition = Vector3.zero;
@@ -779,11 +779,10 @@ public class GameManager : MonoBehaviour
 		AudioManager.StopAllAndPlay(Constants.Audio.Music.LEVEL_FAIL_STING, false, 1f, 1f);
 		
 		// Instantiate level failed animation and wait for it to play before moving on.
-		GameObject levelComplete = null;
-		levelComplete = Instantiate(Instance.levelFailedPrefab) as GameObject;
-		levelComplete.transform.SetParentAndReset(GameManager.GameScreen.transform);
-		levelComplete.transform.localPosition = Vector3.zero;
-		levelComplete.name = "LevelCompleteAnimation";
+		GameObject levelFailed = Instantiate(Instance.levelFailedPrefab);
+		levelFailed.transform.SetParentAndReset(GameManager.GameScreen.transform);
+		levelFailed.transform.localPosition = Vector3.zero;
+		levelFailed.name = "LevelCompleteAnimation";
 		yield return new WaitForSeconds(0.55f);
 
 		// Refresh UI and start unloading unused assets
@@ -1034,7 +1033,7 @@ public class GameManager : MonoBehaviour
 		PositionFlag(0.2f * l_medalBonus);
 		
 		for (int i = 0; i < l_medalBonus; i++) {
-			GameObject l_medalDrop = Instantiate(Instance.medalPrefab) as GameObject;
+			GameObject l_medalDrop = Instantiate(Instance.medalPrefab);
 			l_medalDrop.transform.SetParentAndReset(GameManager.PickupsContainer);
 			l_medalDrop.transform.position = GameManager.FlagAnchor.position;
 			l_medalDrop.transform.SetLocalZ(0);
@@ -1094,7 +1093,7 @@ public class GameManager : MonoBehaviour
 		// FlagBottom, 50 gives the midpoint. flagStartingHealth must be nonzero.
 		l_position.y = FlagTop + ((FlagBottom - FlagTop) * (1 - (_flagHealth / flagStartingHealth)));
 
-		TweenPosition.Begin(FlagAnchor.gameObject, p_speed, (Vector3)l_position);
+		TweenPosition.Begin(FlagAnchor.gameObject, p_speed, l_position);
 	}
 	#endregion
 	
@@ -1297,7 +1296,7 @@ public class GameManager : MonoBehaviour
 		// Greedy split: each medal takes the largest of gold, silver or bronze value that fits;
 		// any remainder below the bronze value drops nothing.
 		while (p_amount >= Constants.Drop.BRONZE_MEDAL_VALUE) {
-			GameObject l_medalDrop = Instantiate(Instance.medalPrefab) as GameObject;
+			GameObject l_medalDrop = Instantiate(Instance.medalPrefab);
 			l_medalDrop.transform.SetParentAndReset(GameManager.PickupsContainer);
 			l_medalDrop.transform.position = p_enemy.position;
 			l_medalDrop.transform.localPosition += new Vector3(Random.Range(-50f, 50f), Random.Range(-10f, 20f), 0);
@@ -1321,15 +1320,15 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		
-		foreach (GameObject p_drop in l_medalList) {
+		foreach (GameObject l_drop in l_medalList) {
 			// Force is applied after all medals exist so they scatter from the enemy position
 			// together.
-			p_drop.GetComponent<Rigidbody>().AddExplosionForce(Random.Range(16f, 24f), p_enemy.position, 0f, 1f);
+			l_drop.GetComponent<Rigidbody>().AddExplosionForce(Random.Range(16f, 24f), p_enemy.position, 0f, 1f);
 		}
 	}
 	
 	public static void DropAmmo (Enums.Weapon p_ammo, Transform p_enemy) {
-		GameObject l_ammoDrop = Instantiate(Instance.ammoPrefab) as GameObject;
+		GameObject l_ammoDrop = Instantiate(Instance.ammoPrefab);
 		l_ammoDrop.transform.SetParentAndReset(GameManager.PickupsContainer);
 		l_ammoDrop.transform.position = p_enemy.position;
 		l_ammoDrop.transform.localPosition += new Vector3(Random.Range(-50f, 50f), Random.Range(-10f, 20f), 0);
@@ -1451,7 +1450,7 @@ public class GameManager : MonoBehaviour
 	
 	// Powerups floating medal on screen when they spawn.
 	public static void DropPowerup (Enums.Powerup p_powerup, Transform p_enemy) {
-		GameObject l_powerupDrop = Instantiate(Instance.powerupPrefab) as GameObject;
+		GameObject l_powerupDrop = Instantiate(Instance.powerupPrefab);
 		l_powerupDrop.transform.SetParentAndReset(GameManager.PickupsContainer);
 		l_powerupDrop.transform.position = p_enemy.position;
 		l_powerupDrop.transform.localPosition += new Vector3(Random.Range(-50f, 50f), Random.Range(-10f, 20f), 0);
@@ -1463,7 +1462,7 @@ public class GameManager : MonoBehaviour
 
 	public static void UsePowerup (GameObject prefabParent, GameObject prefab, float p_time = -1) {
 		prefabParent.SetActive(true);
-		GameObject l_powerup = Instantiate(prefab) as GameObject;
+		GameObject l_powerup = Instantiate(prefab);
 		l_powerup.transform.SetParentAndReset(prefabParent.transform);
 		l_powerup.transform.localPosition = Vector3.zero;
 		PowerupSprite l_powerupSprite = l_powerup.GetComponent<PowerupSprite>();

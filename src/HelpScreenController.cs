@@ -48,8 +48,7 @@ public class HelpScreenController : MonoBehaviour
 	int GetPageIndexFromObjectName (GameObject obj)
 	{
 		string last = obj.name.Substring (obj.name.Length - 1, 1);
-		int value = System.Convert.ToInt32 (last);
-		return value;
+		return System.Convert.ToInt32 (last);
 	}
 	
 	public void PageDotClicked (GameObject sender)

@@ -124,7 +124,7 @@ public class Projectile : MonoBehaviour
 		// Hit below.
 		Destroy(gameObject);
 
-		GameObject hit = (GameObject)Instantiate(hitPrefab);
+		GameObject hit = Instantiate(hitPrefab);
 
         if (LevelManager.Skin == Enums.GameSkin.DayOfTheDread)
         {

@@ -46,10 +46,9 @@ public class StoreScreenController : MonoBehaviour
 	{
 		// Only the last character of the name is read, so page dot objects must end in a single
 		// digit 0-9 that matches their index in _pages; a name like "Dot10" would give page 0.
-		string name = obj.name.Substring(obj.name.Length - 1, 1);
-		int convert = Convert.ToInt32(name);
+		string last = obj.name.Substring(obj.name.Length - 1, 1);
 
-		return convert;
+		return Convert.ToInt32(last);
 	}
 	
 	public void OnEnable()
@@ -80,7 +79,7 @@ public class StoreScreenController : MonoBehaviour
 		// The page comes from how far the grid's parent has scrolled, in whole cell widths. With
 		// cellWidth 400 and an offset of -820 the page is round(820 / 400) = 2.
 		if(p_page == -1)
-			p_page = Mathf.RoundToInt(Mathf.Clamp(Mathf.Abs(pageGrid.transform.parent.localPosition.x), 0, (float)_pageDots.Length * pageGrid.cellWidth) / pageGrid.cellWidth);
+			p_page = Mathf.RoundToInt(Mathf.Clamp(Mathf.Abs(pageGrid.transform.parent.localPosition.x), 0, _pageDots.Length * pageGrid.cellWidth) / pageGrid.cellWidth);
 
 		// Keeps the derived or requested page within the dots array, so an over-scroll never
 		// indexes past the last dot.

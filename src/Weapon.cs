@@ -126,7 +126,7 @@ public abstract class Weapon : MonoBehaviour
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
             Quaternion rotation = Quaternion.Euler(0, 0, angle);
 
-            newProjectile = Instantiate(projectile, GameManager.PlayerShotStarting.position, rotation) as GameObject;            
+            newProjectile = Instantiate(projectile, GameManager.PlayerShotStarting.position, rotation);            
         }
         else
         {
@@ -134,7 +134,7 @@ public abstract class Weapon : MonoBehaviour
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
             Quaternion rotation = Quaternion.Euler(0, 0, angle);
 
-            newProjectile = Instantiate(projectile, GameManager.PartnerShotStarting.position, rotation) as GameObject;
+            newProjectile = Instantiate(projectile, GameManager.PartnerShotStarting.position, rotation);
         }
 
         // Parent UIContainer

@@ -61,65 +61,65 @@ public class WeaponData
 	{	
 		XMLParser parser = new XMLParser();
 		
-		// The casts expect the parser to return an XMLNode whose entries are keyed by element
-		// name, with each element's text under "_text".
-		XMLNode xmlData = (XMLNode)parser.Parse(p_xml.text);
+		// The parser returns an XMLNode whose entries are keyed by element name, with each
+		// element's text under "_text".
+		XMLNode xmlData = parser.Parse(p_xml.text);
 	
 		// Each path takes the first element at every level. For example, Weapon>0>Name>0>_text is
 		// the first Weapon, then its first Name, then that Name's text.
-		_name = (string)xmlData.GetValue ("Weapon>0>Name>0>_text");
+		_name = xmlData.GetValue ("Weapon>0>Name>0>_text");
 
 		// Decimals in the asset use a dot, read the same whatever the device's culture.
-		_chargeTime[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_chargeTime[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_chargeTime[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_chargeTime[0] = float.Parse(xmlData.GetValue ("Weapon>0>ChargeTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_chargeTime[1] = float.Parse(xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_chargeTime[2] = float.Parse(xmlData.GetValue ("Weapon>0>ChargeTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		// bool.Parse accepts only "true" or "false", in any case and with surrounding whitespace
 		// allowed.
-		_affectedByGravity[0] = bool.Parse((string)xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Base>0>_text"));
-		_affectedByGravity[1] = bool.Parse((string)xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Upgrade1>0>_text"));
-		_affectedByGravity[2] = bool.Parse((string)xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Upgrade2>0>_text"));
+		_affectedByGravity[0] = bool.Parse(xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Base>0>_text"));
+		_affectedByGravity[1] = bool.Parse(xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Upgrade1>0>_text"));
+		_affectedByGravity[2] = bool.Parse(xmlData.GetValue ("Weapon>0>AffectedByGravity>0>Upgrade2>0>_text"));
 
-		_description[0] = (string)xmlData.GetValue ("Weapon>0>Description>0>Base>0>_text");
-		_description[1] = (string)xmlData.GetValue ("Weapon>0>Description>0>Upgrade1>0>_text");
-		_description[2] = (string)xmlData.GetValue ("Weapon>0>Description>0>Upgrade2>0>_text");
+		_description[0] = xmlData.GetValue ("Weapon>0>Description>0>Base>0>_text");
+		_description[1] = xmlData.GetValue ("Weapon>0>Description>0>Upgrade1>0>_text");
+		_description[2] = xmlData.GetValue ("Weapon>0>Description>0>Upgrade2>0>_text");
 
 		// A value of 2147483647 (int.MaxValue) is read as infinite ammo by HasInfiniteAmmo.
-		_startingAmmo[0] = int.Parse((string)xmlData.GetValue ("Weapon>0>StartingAmmo>0>Base>0>_text"));
-		_startingAmmo[1] = int.Parse((string)xmlData.GetValue ("Weapon>0>StartingAmmo>0>Upgrade1>0>_text"));
-		_startingAmmo[2] = int.Parse((string)xmlData.GetValue ("Weapon>0>StartingAmmo>0>Upgrade2>0>_text"));
+		_startingAmmo[0] = int.Parse(xmlData.GetValue ("Weapon>0>StartingAmmo>0>Base>0>_text"));
+		_startingAmmo[1] = int.Parse(xmlData.GetValue ("Weapon>0>StartingAmmo>0>Upgrade1>0>_text"));
+		_startingAmmo[2] = int.Parse(xmlData.GetValue ("Weapon>0>StartingAmmo>0>Upgrade2>0>_text"));
 
-		_maxAmmo[0] = int.Parse((string)xmlData.GetValue ("Weapon>0>MaxAmmo>0>Base>0>_text"));
-		_maxAmmo[1] = int.Parse((string)xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade1>0>_text"));
-		_maxAmmo[2] = int.Parse((string)xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade2>0>_text"));
+		_maxAmmo[0] = int.Parse(xmlData.GetValue ("Weapon>0>MaxAmmo>0>Base>0>_text"));
+		_maxAmmo[1] = int.Parse(xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade1>0>_text"));
+		_maxAmmo[2] = int.Parse(xmlData.GetValue ("Weapon>0>MaxAmmo>0>Upgrade2>0>_text"));
 
-		_shotSpeed[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_shotSpeed[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_shotSpeed[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_shotSpeed[0] = float.Parse(xmlData.GetValue ("Weapon>0>ShotSpeed>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotSpeed[1] = float.Parse(xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotSpeed[2] = float.Parse(xmlData.GetValue ("Weapon>0>ShotSpeed>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_shotDamage[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_shotDamage[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_shotDamage[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_shotDamage[0] = float.Parse(xmlData.GetValue ("Weapon>0>ShotDamage>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotDamage[1] = float.Parse(xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotDamage[2] = float.Parse(xmlData.GetValue ("Weapon>0>ShotDamage>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_shotRadius[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_shotRadius[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_shotRadius[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_shotRadius[0] = float.Parse(xmlData.GetValue ("Weapon>0>ShotRadius>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_shotRadius[1] = float.Parse(xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_shotRadius[2] = float.Parse(xmlData.GetValue ("Weapon>0>ShotRadius>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_freeze[0] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Base>0>_text"));
-		_freeze[1] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade1>0>_text"));
-		_freeze[2] = bool.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade2>0>_text"));
+		_freeze[0] = bool.Parse(xmlData.GetValue ("Weapon>0>FreezeEffect>0>Base>0>_text"));
+		_freeze[1] = bool.Parse(xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade1>0>_text"));
+		_freeze[2] = bool.Parse(xmlData.GetValue ("Weapon>0>FreezeEffect>0>Upgrade2>0>_text"));
 
-		_freezeTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_freezeTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_freezeTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_freezeTimes[0] = float.Parse(xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_freezeTimes[1] = float.Parse(xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_freezeTimes[2] = float.Parse(xmlData.GetValue ("Weapon>0>FreezeEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
-		_knockback[0] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Base>0>_text"));
-		_knockback[1] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade1>0>_text"));
-		_knockback[2] = bool.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade2>0>_text"));
+		_knockback[0] = bool.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Base>0>_text"));
+		_knockback[1] = bool.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade1>0>_text"));
+		_knockback[2] = bool.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffect>0>Upgrade2>0>_text"));
 
-		_knockbackTimes[0] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
-		_knockbackTimes[1] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
-		_knockbackTimes[2] = float.Parse((string)xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
+		_knockbackTimes[0] = float.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Base>0>_text"), CultureInfo.InvariantCulture);
+		_knockbackTimes[1] = float.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade1>0>_text"), CultureInfo.InvariantCulture);
+		_knockbackTimes[2] = float.Parse(xmlData.GetValue ("Weapon>0>KnockBackEffectTime>0>Upgrade2>0>_text"), CultureInfo.InvariantCulture);
 
 		_cost[0] = int.Parse((string)xmlData.GetValue ("Weapon>0>Cost>0>Base>0>_text"));
 		_cost[1] = int.Parse((string)xmlData.GetValue ("Weapon>0>Cost>0>Upgrade1>0>_text"));

@@ -89,12 +89,12 @@ public class WeaponManager : MonoBehaviour
     /// Falls back to the first slot when no slot holds the weapon, so callers always get a slot
     /// back.
     /// </summary>
-    public static InGameWeaponSlot WeaponSlot(Enums.Weapon p_wepaon)
+    public static InGameWeaponSlot WeaponSlot(Enums.Weapon p_weapon)
     {
         InGameWeaponSlot slot = Instance.inGameWeaponSlots[0];
         foreach (InGameWeaponSlot s in Instance.inGameWeaponSlots)
         {
-            if (s.AssignedWeaponID() == p_wepaon)
+            if (s.AssignedWeaponID() == p_weapon)
             {
                 return s;
             }
@@ -305,7 +305,7 @@ public class WeaponManager : MonoBehaviour
     public void InitWeapon(GameObject p_weaponPrefab)
     {
         // Appends to the list, so the call order decides each weapon's index.
-        _weaponCollection.Add(new KeyValuePair<GameObject, Weapon>(p_weaponPrefab, ((GameObject)Instantiate(p_weaponPrefab)).GetComponent<Weapon>()));
+        _weaponCollection.Add(new KeyValuePair<GameObject, Weapon>(p_weaponPrefab, Instantiate(p_weaponPrefab).GetComponent<Weapon>()));
         
         // Setup the weapon transforms.
         _weaponCollection[_weaponCollection.Count - 1].Value.transform.SetParentAndReset(transform);
@@ -324,7 +324,7 @@ public class WeaponManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This function is called from the Inventory script whenever the player switches to another weapon.
+    /// This function is called from the in-game weapon slots whenever the player switches to another weapon.
     /// This will change the player to look as if he/she is holding the given weapon, and change where the shots
     /// come out to.
     /// </summary>
@@ -339,10 +339,10 @@ public class WeaponManager : MonoBehaviour
         
         if (LevelManager.Skin == Enums.GameSkin.Default)
         {
-            if ((int)(ActiveWeapon.UpgradeLevel()) == 0)
+            if (ActiveWeapon.UpgradeLevel() == Enums.WeaponUpgradeLevel.BASE)
             {
                 //Preserving old naming convention until spriteatlases work properly (for default characters)
-                if (p_weapon == Enums.Weapon.MUD_CANNON || (int)p_weapon == 0 || p_weapon == Enums.Weapon.LB_WATER_SOAKER)
+                if (p_weapon == Enums.Weapon.MUD_CANNON || p_weapon == Enums.Weapon.MARSHMALLOW_SLINGSHOT || p_weapon == Enums.Weapon.LB_WATER_SOAKER)
                 {
                     GameManager.PlayerSprite.spriteName = Constants.Sprites.Game.WEAPON_CHARACTER[(int)p_weapon] + "0001";
                     GameManager.PlayerSpriteAnimation.namePrefix = Constants.Sprites.Game.WEAPON_CHARACTER[(int)p_weapon] + "0";
@@ -442,7 +442,7 @@ public class WeaponManager : MonoBehaviour
 
         // Reached only when no weapon matches, for example when the list is empty. It returns the
         // camp's starting weapon.
-        return (Enums.Weapon)(LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM ? 0 : 6);
+        return LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM ? Enums.Weapon.MARSHMALLOW_SLINGSHOT : Enums.Weapon.GREEN_GOO_SLINGSHOT;
     }
 
     /// <summary>
@@ -768,9 +768,7 @@ public class WeaponManager : MonoBehaviour
         } else {
             val = ZPlayerPrefs.GetInt(key, 0, true);
         }
-        KeyValuePair<Enums.Powerup, int> newEntry = new KeyValuePair<Enums.Powerup, int>(_powerupCollection[(int) p_name].Key, val);
-
-        _powerupCollection[(int)p_name] = newEntry;
+        _powerupCollection[(int)p_name] = new KeyValuePair<Enums.Powerup, int>(_powerupCollection[(int) p_name].Key, val);
     }
 
     private void RestoreWeapon(Enums.Weapon p_name)

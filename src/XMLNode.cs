@@ -75,7 +75,7 @@ public class XMLNode : Hashtable
 				result = currentNode[nodeNames[i]];
 				if(result is XMLNodeList)
 				{
-					currentNodeList = (XMLNodeList)(result as ArrayList); 
+					currentNodeList = (XMLNodeList)result; 
 					nodeListFound = true;
 				}
 				else
