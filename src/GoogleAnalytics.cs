@@ -78,18 +78,18 @@ public class GoogleAnalytics : MonoBehaviour
 	public static void TrackEvent(string eventCategory, string eventAction, string eventLabel, long value = 0)
 	{
 
-		string givenString = _instance.GetScreenName(eventCategory);
+		string category = _instance.GetScreenName(eventCategory);
 
 		// A value of 0 sends the event with no value field; any other value, negatives included,
 		// is sent with it.
 		if(value==0)
 		{
-			EventHitBuilder builder = new EventHitBuilder().SetEventCategory(givenString).SetEventAction(eventAction).SetEventLabel(eventLabel);
+			EventHitBuilder builder = new EventHitBuilder().SetEventCategory(category).SetEventAction(eventAction).SetEventLabel(eventLabel);
 			_instance._googleAnalytics.LogEvent(builder);
 		}
 		else 
 		{
-			_instance._googleAnalytics.LogEvent(givenString,eventAction,eventLabel,value);
+			_instance._googleAnalytics.LogEvent(category,eventAction,eventLabel,value);
 		}
 	}
 

@@ -45,26 +45,26 @@ public class GumCannonWeapon : Weapon
 
 		AudioManager.PlaySound(Constants.Audio.SFX.Weapons.GUM_CANNON_FIRE, false);
 
-		var fire = CreateObject(p_touchPosition, p_offset, p_isPartner);
+		var proj = CreateObject(p_touchPosition, p_offset, p_isPartner);
 		
 		// A full-power shot flies without gravity.
 		if (p_power >= 1.0f)
 		{
-			fire.GetComponent<Rigidbody>().useGravity = false;
+			proj.GetComponent<Rigidbody>().useGravity = false;
 		}
 
 		if (!p_isPartner)
 		{
 			// Without gravity, power is clamped to 0.5–1, so a weak tap still launches at half
 			// force; for example, power 0.2 becomes 0.5.
-			fire.GetComponent<Rigidbody>().AddForce((p_touchPosition + p_offset - GameManager.PlayerShotStarting.position).normalized * (Constants.Weapon.FIRE_POWER_MULTIPLIER * (IsAffectedByGravity() ? p_power : Mathf.Clamp(p_power, 0.5f, 1.0f)) * ShotSpeed()));
+			proj.GetComponent<Rigidbody>().AddForce((p_touchPosition + p_offset - GameManager.PlayerShotStarting.position).normalized * (Constants.Weapon.FIRE_POWER_MULTIPLIER * (IsAffectedByGravity() ? p_power : Mathf.Clamp(p_power, 0.5f, 1.0f)) * ShotSpeed()));
 		}
 		else
 		{
-			fire.GetComponent<Rigidbody>().AddForce((p_touchPosition + p_offset - GameManager.PartnerShotStarting.position).normalized * (Constants.Weapon.FIRE_POWER_MULTIPLIER * (IsAffectedByGravity() ? p_power : Mathf.Clamp(p_power, 0.5f, 1.0f)) * ShotSpeed()));
+			proj.GetComponent<Rigidbody>().AddForce((p_touchPosition + p_offset - GameManager.PartnerShotStarting.position).normalized * (Constants.Weapon.FIRE_POWER_MULTIPLIER * (IsAffectedByGravity() ? p_power : Mathf.Clamp(p_power, 0.5f, 1.0f)) * ShotSpeed()));
 		}
 
-		var projectile = fire.GetComponent<ExplodingProjectile>();
+		var projectile = proj.GetComponent<ExplodingProjectile>();
 		projectile.FiredFrom = this;
 		// Damage never drops below 20%; for example, power 0.1 deals 0.2 of full damage.
 		projectile.damageMultiplier = Mathf.Clamp(p_power, 0.2f, 1.0f);
@@ -72,6 +72,6 @@ public class GumCannonWeapon : Weapon
 		projectile.IsSticky = true;
 		projectile.ExplodeScale = ShotRadius();
 
-		return fire.GetComponent<Projectile>();
+		return proj.GetComponent<Projectile>();
 	}
 }

@@ -49,11 +49,11 @@ public class TiaraBoomerangSuziWeapon : Weapon
 
 		AudioManager.PlaySound(Constants.Audio.SFX.Weapons.TIARA_BOOMERANG_SUZI_FIRE, false);
 
-		var fire = CreateObject(p_touchPosition, p_offset, p_isPartner);
+		var proj = CreateObject(p_touchPosition, p_offset, p_isPartner);
 
 		if (p_power >= 1.0f)
 		{
-			fire.GetComponent<Rigidbody>().useGravity = false;
+			proj.GetComponent<Rigidbody>().useGravity = false;
 		}
 		
 		// The force is kept in a variable because ReturnToShooter needs the same vector that
@@ -70,16 +70,16 @@ public class TiaraBoomerangSuziWeapon : Weapon
 			force = (p_touchPosition + p_offset - GameManager.PartnerShotStarting.position).normalized * (Constants.Weapon.FIRE_POWER_MULTIPLIER * (IsAffectedByGravity() ? p_power : Mathf.Clamp(p_power, 0.5f, 1.0f)) * ShotSpeed());
 		}
 
-		fire.GetComponent<Rigidbody>().AddForce(force);
+		proj.GetComponent<Rigidbody>().AddForce(force);
 		
-		var projectile = fire.GetComponent<BoomerangProjectile>();
+		var projectile = proj.GetComponent<BoomerangProjectile>();
 		projectile.FiredFrom = this;
 		// Damage never drops below 20% of full.
 		projectile.damageMultiplier = Mathf.Clamp(p_power, 0.2f, 1.0f);
 		projectile.HitSFX = Constants.Audio.SFX.Weapons.TIARA_BOOMERANG_SUZI_HIT;
 		projectile.ReturnToShooter(p_power, force);
 
-		return fire.GetComponent<Projectile>();
+		return proj.GetComponent<Projectile>();
 	}
 
 }

@@ -69,13 +69,13 @@ public class W1_WispSlingShotWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_1)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
                 // Side shots are offset half of ShotRadius toward A or B. With ShotRadius 2, they
                 // land 1 unit to each side of the centre shot.
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {
@@ -86,15 +86,15 @@ public class W1_WispSlingShotWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_2)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
                 // The outer pair uses the full ShotRadius, so upgrade 2 fires 5 shots at offsets
                 // 0, ±r/2 and ±r.
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius()), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius()), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius()), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius()), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {
@@ -117,11 +117,11 @@ public class W1_WispSlingShotWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_1 || UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_2)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
-                gos.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                projectiles.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {

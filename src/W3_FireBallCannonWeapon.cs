@@ -62,12 +62,12 @@ public class W3_FireBallCannonWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_1)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
                 // Side shots sit half of ShotRadius out from the centre shot.
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {
@@ -78,14 +78,14 @@ public class W3_FireBallCannonWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_2)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
                 // The outer pair at the full ShotRadius makes five shots spaced r/2 apart.
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius()), p_power, p_offset));
-                gos.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius()), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_A, ShotRadius()), p_power, p_offset));
+                projectiles.Add(base.Fire(p_touchPosition.LerpByDistance(touchPosition_B, ShotRadius()), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {
@@ -108,11 +108,11 @@ public class W3_FireBallCannonWeapon : Weapon
             }
             else if (UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_1 || UpgradeLevel() == Enums.WeaponUpgradeLevel.UPGRADE_2)
             {
-                BetterList<Projectile> gos = new BetterList<Projectile>();
-                gos.Add(base.Fire(p_touchPosition, p_power, p_offset));
-                gos.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
-                gos.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
-                foreach (Projectile projectile in gos)
+                BetterList<Projectile> projectiles = new BetterList<Projectile>();
+                projectiles.Add(base.Fire(p_touchPosition, p_power, p_offset));
+                projectiles.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_A, ShotRadius() / 2f), p_power, p_offset));
+                projectiles.Add(base.Fire(Helpers.LerpByDistance(p_touchPosition, touchPosition_B, ShotRadius() / 2f), p_power, p_offset));
+                foreach (Projectile projectile in projectiles)
                 {
                     if (projectile != null)
                     {
