@@ -442,7 +442,7 @@ public class SharedUIManager : MonoBehaviour {
 
 	public static void ShowClouds(Color p_tint, bool isFailed = false) {
 
-		string cloudTexture = "bg_menus_main_clouds";
+		string cloudTexture = Constants.kMainCloud;
 
 		// The themed clouds apply only with the DayOfTheDread skin and away from the main screen.
 		// A failed round shows the clouds of the other camp.
@@ -450,16 +450,16 @@ public class SharedUIManager : MonoBehaviour {
 
 			if (LevelManager.DefendingCamp == Enums.Camp.LAKEBOTTOM) {
 				if (isFailed) {
-					cloudTexture = "bg_game_snysmls_clouds";
+					cloudTexture = Constants.kSunnyCloudDotd;
 				} else {
-					cloudTexture = "bg_game_lkbtm_clouds_dotd";
+					cloudTexture = Constants.kLakeCloudDotd;
 				}
 
 			} else if (LevelManager.DefendingCamp == Enums.Camp.SUNNY_SMILES) {
 				if (isFailed) {
-					cloudTexture = "bg_game_lkbtm_clouds_dotd";
+					cloudTexture = Constants.kLakeCloudDotd;
 				} else {
-					cloudTexture = "bg_game_snysmls_clouds";
+					cloudTexture = Constants.kSunnyCloudDotd;
 				}
 			}
 		}
