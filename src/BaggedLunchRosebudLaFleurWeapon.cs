@@ -3,13 +3,13 @@ using UnityEngine;
 public class BaggedLunchRosebudLaFleurWeapon : Weapon
 {
 
-	/// <summary>
-	/// Settings are static and shared, parsed once by the first Awake.
-	/// </summary>
 	public BaggedLunchRosebudLaFleurWeapon()
 	{
 	}
 
+	/// <summary>
+	/// Settings are static and shared, parsed once by the first Awake.
+	/// </summary>
 	static WeaponData _data = null;
 	public void Awake()
 	{

@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// A single-shot weapon built on the base Fire.
+/// </summary>
 public class CarrotFartzookaWeapon : Weapon
 {
 
-	/// <summary>
-	/// A single-shot weapon built on the base Fire.
-	/// </summary>
 	public CarrotFartzookaWeapon()
 	{
 	}

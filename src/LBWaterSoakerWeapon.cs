@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// A multi-shot weapon whose settings are shared statically and loaded once by the first Awake.
+/// </summary>
 public class LBWaterSoakerWeapon : Weapon
 {
 
-	/// <summary>
-	/// A multi-shot weapon whose settings are shared statically and loaded once by the first Awake.
-	/// </summary>
 	public LBWaterSoakerWeapon()
 	{
 	}

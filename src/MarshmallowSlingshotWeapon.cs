@@ -3,13 +3,13 @@ using UnityEngine;
 public class MarshmallowSlingshotWeapon : Weapon
 {
 
-	/// <summary>
-	/// Settings are shared through the static _data and parsed once.
-	/// </summary>
 	public MarshmallowSlingshotWeapon()
 	{
 	}
 
+	/// <summary>
+	/// Settings are shared through the static _data and parsed once.
+	/// </summary>
 	static WeaponData _data = null;
 	public void Awake()
 	{

@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// A single-shot weapon that relies on the base Fire.
+/// </summary>
 public class MudCannonWeapon : Weapon
 {
 
-	/// <summary>
-	/// A single-shot weapon that relies on the base Fire.
-	/// </summary>
 	public MudCannonWeapon()
 	{
 	}

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class W2_WereWaterWeapon : Weapon {
 
+	public W2_WereWaterWeapon()
+	{
+	}
 	/// <summary>
 	/// Each weapon's settings live in one static WeaponData shared by every instance of this class,
 	/// so they are parsed from dataXML only once.
 	/// </summary>
-	public W2_WereWaterWeapon()
-	{
-	}
 	static WeaponData _data = null;
 	/// <summary>
 	/// Only the first Awake builds _data. Every instance still resets its own ammo to the starting

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class W3_BugzookaWeapon : Weapon {
 
-	/// <summary>
-	/// Settings are shared through the static _data and loaded once by the first Awake.
-	/// </summary>
 	public W3_BugzookaWeapon()
 	{
 	}
+	/// <summary>
+	/// Settings are shared through the static _data and loaded once by the first Awake.
+	/// </summary>
 	static WeaponData _data = null;
 	void Awake() {
 		if(_data == null) _data = new WeaponData(dataXML);

@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// A single-shot weapon. Ammo handling and launching are left entirely to the base Fire.
+/// </summary>
 public class W4_TShirtTosserWeapon : Weapon {
 
-	/// <summary>
-	/// A single-shot weapon. Ammo handling and launching are left entirely to the base Fire.
-	/// </summary>
 	public W4_TShirtTosserWeapon()
 	{
 	}

@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// A single-shot weapon that relies on the base Fire for ammo and launching.
+/// </summary>
 public class W5_NetCannonWeapon : Weapon {
 
-	/// <summary>
-	/// A single-shot weapon that relies on the base Fire for ammo and launching.
-	/// </summary>
 	public W5_NetCannonWeapon()
 	{
 	}
